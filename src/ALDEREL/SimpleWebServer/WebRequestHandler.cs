@@ -1,0 +1,114 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Web;
+
+namespace ALDEREL.SimpleWebServer
+{
+    public class HtmlRequestPara
+    {
+        public string Method;
+        public string URL;
+        public string POSTBody;
+        public HTTPHeader[] RequestHeaders;
+        public RequestParameter[] GET;
+        public RequestParameter[] POST;
+    }
+    public class HtmlResponse
+    {
+        /// <summary>
+        /// Status of HTTP reply (for example: HTTP/1.0 200 OK)
+        /// </summary>
+        public string Status;
+        /// <summary>
+        /// The HTTP reply's headers
+        /// </summary>
+        public HTTPHeader[] ResponseHeaders;
+        /// <summary>
+        /// The data to be sent back to the client (Optional for all responses, but for getting pages).
+        /// </summary>
+        public byte[] ResponseBody; // The MIME type is set for this byte[] data in the reponse's headers.
+    }
+    public class HttpSession
+    {
+        public enum emLoginStatus
+        {
+            None,User,Admin
+        }
+        public int RelayBank;
+        public emLoginStatus LoginStatus;
+        public HttpSession()
+        {
+            LoginStatus = emLoginStatus.None;
+        }
+
+        static public HttpSession GetSesstion(HTTPHeader[] requestHeaders)
+        {
+            string sessionID = HTTPHeader.Get(ref requestHeaders, "Cookie", string.Empty);
+            HttpSession session = new HttpSession();
+            if(sessionID == "username=user")
+            {
+                session.LoginStatus = emLoginStatus.User;
+            }
+            else if(sessionID == "username=admin")
+            {
+                session.LoginStatus = emLoginStatus.Admin;
+            }
+            else
+            {
+                session.LoginStatus = emLoginStatus.None;
+            }
+            return session;
+        }
+    }
+    public class HtmlRequestHandler : IWebRequestHandler
+    {
+        ZigBeeOp.MainForm mController = null;
+        HtmlBasePage[] mPageHandlers = null;
+
+        public HtmlRequestHandler(ZigBeeOp.MainForm controller)
+        {
+            mController = controller;
+            InitPageHandler();
+        }
+
+        public void InitPageHandler()
+        {
+            mPageHandlers = new HtmlBasePage[2];
+            mPageHandlers[0] = new RequestFile(mController);
+            mPageHandlers[1] = new UpdateStatusRequest(mController);
+        }
+
+        public void HandleRequest(string Method, string URL, string POSTBody, HTTPHeader[] RequestHeaders, RequestParameter[] GET, RequestParameter[] POST, ref string Status, ref HTTPHeader[] ResponseHeaders, ref byte[] ResponseBody)
+        {
+            HtmlRequestPara para = new HtmlRequestPara();
+            para.Method = Method;
+            para.URL = URL;
+            para.POSTBody = POSTBody;
+            para.RequestHeaders = RequestHeaders;
+            para.GET = GET;
+            para.POST = POST;
+            HtmlResponse response = new HtmlResponse();
+
+            HttpSession session = HttpSession.GetSesstion(RequestHeaders);
+
+            if (mPageHandlers == null)
+            {
+                return;
+            }
+            for (int i = 0; i < mPageHandlers.Length; i++)
+            {
+                if (mPageHandlers[i].HandleRequest(para, ref response, session))
+                {
+                    Status = response.Status;
+                    ResponseHeaders = response.ResponseHeaders;
+                    ResponseBody = response.ResponseBody;
+                    return;
+                }
+            }
+            Status = response.Status;
+            ResponseHeaders = response.ResponseHeaders;
+            ResponseBody = response.ResponseBody;
+        }
+ 
+    }
+}

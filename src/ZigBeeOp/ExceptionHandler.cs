@@ -1,0 +1,7 @@
+namespace ZigBeeOp
+{
+    /// <summary>
+    /// 出现异常后的委托
+    /// </summary>
+	public delegate void ExecptionHandler(object sender, ExceptionEventArgs ex);
+}

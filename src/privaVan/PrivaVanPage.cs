@@ -1,0 +1,21 @@
+using System.Drawing;
+
+namespace privaVan
+{
+    /// <summary>
+    /// 标签页接口
+    /// </summary>
+    public interface PrivaVanPage
+    {
+        /// <summary>
+        /// Dirty marks a page that has unsaved changes.
+        /// </summary>
+        string Text { get; set; }
+
+        object Data { get; set; }
+
+        Color Color { get; set; }
+
+        bool Dirty { get; set; }
+    }
+}
