@@ -140,6 +140,47 @@ namespace ZigBeeOp
         /// The base versions do nothing, so calling them on a link that does not override them has
         /// no effect.
         /// </summary>
+        /// <summary>
+        /// Hands every block read from the stream to MyDataReceived until the stream ends or fails.
+        /// </summary>
+        protected void ReadStream(System.IO.Stream stream)
+        {
+            byte[] buffer = new byte[CommOpCore.BLOCK_SIZE];
+            try
+            {
+                int count;
+                while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    byte[] data = new byte[count];
+                    Array.Copy(buffer, data, count);
+                    MyDataReceived(this, new DataReceivedEventArgs(data, true));
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Writes the bytes one at a time with the pacing delay between them when pacing is on.
+        /// </summary>
+        protected void WriteStream(System.IO.Stream stream, byte[] buffer, int offset, int count)
+        {
+            if (mHasPacingBetweenBytes)
+            {
+                for (int i = offset; i < offset + count; i++)
+                {
+                    stream.Write(buffer, i, 1);
+                    System.Threading.Thread.Sleep(mPacingBetweenBytes);
+                }
+            }
+            else
+            {
+                stream.Write(buffer, offset, count);
+            }
+            mDataSentInfo.AddData(count);
+        }
+
         public virtual void SetDtr(bool dtr)
         {
         }
@@ -153,8 +194,7 @@ namespace ZigBeeOp
         }
 
         /// <summary>
-        /// Pacing is off by default with a value of 1. This class only stores the settings and
-        /// never applies them itself.
+        /// Pacing is off by default with a value of 1; WriteStream applies it.
         /// </summary>
         protected bool mHasPacingBetweenBytes = false;
         public bool HasPacingBetweenBytes 

@@ -75,7 +75,7 @@ namespace ZigBeeOp.Controls
             {
                 // Status messages are never shown in the plain Text view mode, and are shown only
                 // when ShowStatusInformation is set.
-                if (this.mConfig.LogWindowOptions.ViewMode == LogWindowViewMode.Text)
+                if (this.mConfig.LogWindowOptions.ViewMode == LogWindowOptions.emViewMode.RawMode)
                 {
                     return;
                 }
@@ -157,7 +157,7 @@ namespace ZigBeeOp.Controls
         {
             // Filtering applies only when the view format is Text. If every byte is filtered out,
             // nothing is appended or logged.
-            if (this.mConfig.ViewStatus.ViewFormat == DisplayFormat.Text &&
+            if (this.mConfig.ViewStatus.ViewFormat == emViewFormat.Text &&
                  this.mConfig.LogWindowOptions.ShowVisibleAscIICodeOnly)
             {
                 data = RemoveInvisibleAscIICode(data);
@@ -216,7 +216,7 @@ namespace ZigBeeOp.Controls
 
             // In Text view mode the data is shown raw, with no prompt, time stamp or line
             // handling, and the line state flags are left unchanged.
-            if (logOption.ViewMode == LogWindowViewMode.Text)
+            if (logOption.ViewMode == LogWindowOptions.emViewMode.RawMode)
             {
                 return CommonData.GetViewString(data, this.mConfig.ViewStatus.ViewFormat);
             }
@@ -302,7 +302,7 @@ namespace ZigBeeOp.Controls
       
             LogWindowOptions logOption = mConfig.LogWindowOptions;
 
-            if (logOption.ViewMode == LogWindowViewMode.Text)
+            if (logOption.ViewMode == LogWindowOptions.emViewMode.RawMode)
             {
                 return CommonData.GetViewString(data, this.mConfig.ViewStatus.ViewFormat);
             }

@@ -313,7 +313,7 @@ namespace ZigBeeOp.ZigBee
             Array.Copy(data, 4, cmData.Content, 0, data.Length - 4);
             sb.AppendLine(string.Format("Para(Hex):{0}",cmData.GetHexString()));
             // Hex is always shown. Text or decimal is added only when that view format is chosen.
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Para(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Para(Dec):{0}", cmData.GetDecString()));
@@ -339,7 +339,7 @@ namespace ZigBeeOp.ZigBee
             // This prints the same hex string as the next line.
             sb.AppendLine(String.Format("Para: {0} ", cmData.GetHexString()));
             sb.AppendLine(string.Format("Para(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Para(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Para(Dec):{0}", cmData.GetDecString()));
@@ -390,7 +390,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 11];
             Array.Copy(data, 11, cmData.Content, 0, data.Length - 11);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
@@ -420,7 +420,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 5];
             Array.Copy(data, 5, cmData.Content, 0, data.Length - 5);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
@@ -453,7 +453,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 14];
             Array.Copy(data, 14, cmData.Content, 0, data.Length - 14);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
@@ -558,7 +558,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 20];
             Array.Copy(data, 20, cmData.Content, 0, data.Length - 20);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
@@ -605,7 +605,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 18];
             Array.Copy(data, 18, cmData.Content, 0, data.Length - 18);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
@@ -643,7 +643,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 12];
             Array.Copy(data, 12, cmData.Content, 0, data.Length - 12);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
@@ -674,7 +674,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 11];
             Array.Copy(data, 11, cmData.Content, 0, data.Length - 11);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
@@ -704,7 +704,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 5];
             Array.Copy(data, 5, cmData.Content, 0, data.Length - 5);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
@@ -950,7 +950,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - 15];
             Array.Copy(data, 15, cmData.Content, 0, data.Length - 15);
             sb.AppendLine(string.Format("Para(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Para(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Para(Dec):{0}", cmData.GetDecString()));
@@ -1135,7 +1135,7 @@ namespace ZigBeeOp.ZigBee
             cmData.Content = new byte[data.Length - iCmdDataIndex];
             Array.Copy(data, iCmdDataIndex, cmData.Content, 0, data.Length - iCmdDataIndex);
             sb.AppendLine(string.Format("Data(Hex):{0}", cmData.GetHexString()));
-            if (fmt == emViewFormat.StringASCII)
+            if (fmt == emViewFormat.Text)
                 sb.AppendLine(string.Format("Data(Text):{0}", cmData.GetTextString()));
             if (fmt == emViewFormat.Dec)
                 sb.AppendLine(string.Format("Data(Dec):{0}", cmData.GetDecString()));
