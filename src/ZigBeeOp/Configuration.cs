@@ -145,6 +145,7 @@ namespace ZigBeeOp
                 this.LinkDataList = temp.LinkDataList;
                 this.Options = temp.Options;
                 this.QuickLink = temp.QuickLink;
+                this.QuickLinkListData = temp.QuickLinkListData;
                 // RecvDataList is XmlIgnore, so this takes whatever the deserialized object was
                 // constructed with, not data from the file.
                 this.RecvDataList = temp.RecvDataList;
