@@ -58,3 +58,74 @@ namespace ZigBeeOp.Tests
         }
     }
 }
+
+namespace ZigBeeOp.Tests
+{
+    /// <summary>
+    /// A TCP peer on 127.0.0.1 that the program's TCP client link connects to.
+    /// </summary>
+    class TcpPeer : IDisposable
+    {
+        System.Net.Sockets.TcpListener mListener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        System.Net.Sockets.TcpClient mClient;
+        public readonly System.Collections.Generic.List<byte> Received = new System.Collections.Generic.List<byte>();
+
+        public TcpPeer()
+        {
+            mListener.Start();
+            mListener.BeginAcceptTcpClient(delegate(IAsyncResult result)
+            {
+                mClient = mListener.EndAcceptTcpClient(result);
+                byte[] buffer = new byte[1024];
+                int count;
+                try
+                {
+                    while ((count = mClient.GetStream().Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        lock (Received)
+                        {
+                            Received.AddRange(new ArraySegment<byte>(buffer, 0, count));
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }, null);
+        }
+
+        public ZigBeeOp.Data.TcpClientData Link
+        {
+            get
+            {
+                ZigBeeOp.Data.TcpClientData link = new ZigBeeOp.Data.TcpClientData();
+                link.Port = ((System.Net.IPEndPoint)mListener.LocalEndpoint).Port;
+                return link;
+            }
+        }
+
+        public byte[] Take()
+        {
+            lock (Received)
+            {
+                byte[] data = Received.ToArray();
+                Received.Clear();
+                return data;
+            }
+        }
+
+        public void Send(byte[] data)
+        {
+            mClient.GetStream().Write(data, 0, data.Length);
+        }
+
+        public void Dispose()
+        {
+            if (mClient != null)
+            {
+                mClient.Close();
+            }
+            mListener.Stop();
+        }
+    }
+}
