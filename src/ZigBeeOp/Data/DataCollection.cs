@@ -829,7 +829,7 @@ namespace ZigBeeOp.Data
 		{
 			bool bMatch = false;
 
-			if (msg.HasReceiveData && msg.data.Content == SpecData.Content)
+			if (msg.HasReceiveData && System.Linq.Enumerable.SequenceEqual(msg.data.Content, SpecData.Content))
 			{
 				bMatch = true;
 			}

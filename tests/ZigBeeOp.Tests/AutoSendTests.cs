@@ -1,0 +1,68 @@
+using System;
+using System.Text;
+using System.Threading;
+using Xunit;
+using ZigBeeOp.Data;
+
+namespace ZigBeeOp.Tests
+{
+    public class AutoSendTests
+    {
+        static SingleRule Rule(IEvent trigger, string send, bool valid)
+        {
+            SingleRule rule = new SingleRule(send);
+            rule.TriggerEvent = new Event(trigger);
+            rule.theSendData.Content = Encoding.ASCII.GetBytes(send);
+            rule.IsAlways = true;
+            rule.IsValid = valid;
+            return rule;
+        }
+
+        [Fact]
+        public void RulesFromAFileAnswerThePeerUntilStopped()
+        {
+            BaseList rules = new BaseList();
+            rules.AppendItem(Rule(new OnActionEvent(emActionEventType.ActionBegin), "S", true));
+            rules.AppendItem(Rule(new OnRecvAnything(), "A", true));
+            CommonData spec = new CommonData();
+            spec.Content = Encoding.ASCII.GetBytes("XY");
+            rules.AppendItem(Rule(new OnRecvSpecData(spec), "B", true));
+            rules.AppendItem(Rule(new OnRecvAnything(), "Z", false));
+            string file = TestHelper.WriteFile("rules.xml", "");
+            Assert.True(rules.SaveToFile(file));
+
+            using (TcpPeer peer = new TcpPeer())
+            {
+                MainForm form = TestHelper.NewMainForm();
+                try
+                {
+                    form.OpenLink(peer.Link);
+                    Assert.True(TestHelper.WaitFor(() => form.mCore.IsConnected));
+                    Assert.True(form.LoadRules(file));
+                    Assert.False(form.mRuleListView.Items[3].Checked);
+
+                    form.StartAutoSend();
+                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 1));
+                    Assert.Equal("S", Encoding.ASCII.GetString(peer.Take()));
+
+                    peer.Send(Encoding.ASCII.GetBytes("Q"));
+                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 1));
+                    peer.Send(Encoding.ASCII.GetBytes("XY"));
+                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 3));
+                    Thread.Sleep(200);
+                    Assert.Equal("AAB", Encoding.ASCII.GetString(peer.Take()));
+
+                    form.StopAutoSend();
+                    peer.Send(Encoding.ASCII.GetBytes("XY"));
+                    Thread.Sleep(300);
+                    Assert.Empty(peer.Take());
+                    Assert.Contains("Send:", form.GetLogWindowContent());
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+    }
+}
