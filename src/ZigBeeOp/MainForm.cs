@@ -590,7 +590,7 @@ namespace ZigBeeOp
 
         #region Tools
 
-        void ShowCalculator()
+        internal void ShowCalculator()
         {
             frmCalculator dlg = new frmCalculator(mConfig);
             int index = mSendList.GetSingleSelectedItemIndex();

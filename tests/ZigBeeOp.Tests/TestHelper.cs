@@ -129,3 +129,43 @@ namespace ZigBeeOp.Tests
         }
     }
 }
+
+namespace ZigBeeOp.Tests
+{
+    static class Modal
+    {
+        /// <summary>
+        /// Runs open, which shows a modal form of type T, inspects that form while it is shown and
+        /// closes it.
+        /// </summary>
+        public static void Inspect<T>(Action open, Action<T> inspect) where T : System.Windows.Forms.Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            Exception failure = null;
+            bool seen = false;
+            timer.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                {
+                    if (form is T && form.Visible && form.Modal)
+                    {
+                        timer.Stop();
+                        seen = true;
+                        try { inspect((T)form); } catch (Exception ex) { failure = ex; }
+                        form.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            open();
+            timer.Stop();
+            Xunit.Assert.True(seen, typeof(T).Name + " was not shown");
+            if (failure != null)
+            {
+                throw failure;
+            }
+        }
+    }
+}
