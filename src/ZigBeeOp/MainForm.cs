@@ -73,7 +73,7 @@ namespace ZigBeeOp
             Controls.Add(statusMain);
             Controls.Add(menuMain);
             MainMenuStrip = menuMain;
-            Load += delegate { split.SplitterDistance = ClientSize.Height - (mConfig.ViewStatus.SendDataListPanelHeight > 0 ? mConfig.ViewStatus.SendDataListPanelHeight : 240); };
+            Load += delegate { split.SplitterDistance = split.Height - split.SplitterWidth - (mConfig.ViewStatus.SendDataListPanelHeight > 0 ? mConfig.ViewStatus.SendDataListPanelHeight : 240); };
             FormClosing += delegate { mConfig.ViewStatus.SendDataListPanelHeight = split.Panel2.Height; };
 
             mCore.DataReceived += delegate(object sender, DataReceivedEventArgs e) { mLogWindow.OnDataReceived(e.Data); };
@@ -132,9 +132,10 @@ namespace ZigBeeOp
             menuView.DropDownItems.AddRange(new ToolStripItem[] { menuViewFormat, menuShowSent, menuShowTime });
             menuView.DropDownItems.Add("&Clear Log", Resources.ClearScreen, delegate { mLogWindow.Clear(); });
 
+            string[] profileNames = { "Standard", "NCD", "XBee 802.15.4", "XBee ZB", "Terminal" };
             foreach (emProfile profile in Enum.GetValues(typeof(emProfile)))
             {
-                ToolStripMenuItem item = new ToolStripMenuItem(profile.ToString());
+                ToolStripMenuItem item = new ToolStripMenuItem(profileNames[(int)profile]);
                 item.Tag = profile;
                 item.Click += delegate(object sender, EventArgs e) { SetProfile((emProfile)((ToolStripMenuItem)sender).Tag); };
                 menuProfile.DropDownItems.Add(item);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ZigBeeOp.Properties;
 using ZigBeeOp.ZigBee;
@@ -195,10 +196,20 @@ namespace ZigBeeOp
                 ZigBeeNode root = ZigBeeNode.CreateNodeTree(mFound.ToArray());
                 if (root != null)
                 {
-                    tvNodes.Nodes.Add(CreateTreeNode(root));
-                    tvNodes.ExpandAll();
                     int column = 0;
+                    tvNodes.Nodes.Add(CreateTreeNode(root));
                     AddToDiagram(root, 0, ref column);
+                    // Nodes that name no parent in the tree (802.15.4 reports none) stand beside it.
+                    foreach (ZigBeeInfo info in mFound)
+                    {
+                        if (!IsInTree(root, info))
+                        {
+                            ZigBeeNode node = new ZigBeeNode(info);
+                            tvNodes.Nodes.Add(CreateTreeNode(node));
+                            AddToDiagram(node, 0, ref column);
+                        }
+                    }
+                    tvNodes.ExpandAll();
                     diagram.Invalidate();
                 }
                 if (SearchEnded != null)
@@ -206,6 +217,11 @@ namespace ZigBeeOp
                     SearchEnded(this, EventArgs.Empty);
                 }
             }));
+        }
+
+        static bool IsInTree(ZigBeeNode node, ZigBeeInfo info)
+        {
+            return node.Information == info || (node.Child != null && node.Child.Any(child => IsInTree(child, info)));
         }
 
         static TreeNode CreateTreeNode(ZigBeeNode node)

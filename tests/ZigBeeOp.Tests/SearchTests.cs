@@ -58,6 +58,7 @@ namespace ZigBeeOp.Tests
                 Assert.Equal(3, search.lvNodes.Items.Count);
                 Assert.Equal("SIM-ROUTER", search.lvNodes.Items[1].SubItems[1].Text);
                 Assert.Equal("40A1B2C5", search.lvNodes.Items[2].SubItems[4].Text);
+                Assert.Equal(4, search.tvNodes.Nodes.Count);
             }
             finally
             {
