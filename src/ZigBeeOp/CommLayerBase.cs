@@ -137,10 +137,6 @@ namespace ZigBeeOp
 		}
 
         /// <summary>
-        /// The base versions do nothing, so calling them on a link that does not override them has
-        /// no effect.
-        /// </summary>
-        /// <summary>
         /// Hands every block read from the stream to MyDataReceived until the stream ends or fails.
         /// </summary>
         protected void ReadStream(System.IO.Stream stream)
@@ -181,6 +177,10 @@ namespace ZigBeeOp
             mDataSentInfo.AddData(count);
         }
 
+        /// <summary>
+        /// The base versions do nothing, so calling them on a link that does not override them has
+        /// no effect.
+        /// </summary>
         public virtual void SetDtr(bool dtr)
         {
         }
