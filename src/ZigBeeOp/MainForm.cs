@@ -650,7 +650,6 @@ namespace ZigBeeOp
             Rectangle bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
             view.FormSize = bounds.Size;
             view.FormPosition = bounds.Location;
-            view.IsConnected = !mCore.IsClosed;
             StopAutoSend();
             SetWebInterface(false);
             mCore.Close();
