@@ -116,6 +116,8 @@ namespace ZigBeeOp.Tests
 
         public void Send(byte[] data)
         {
+            // The program's link may report connected before the accept callback has run.
+            SpinWait.SpinUntil(() => mClient != null, 5000);
             mClient.GetStream().Write(data, 0, data.Length);
         }
 
