@@ -200,6 +200,10 @@ namespace ZigBeeOp
         {
             string status = mCore.GetStatusString();
             lblStatus.Text = status == string.Empty ? LinkStatus.Disconnected.ToString() : status;
+            if (mQuickSend != null)
+            {
+                mQuickSend.IsSendEnable = mCore.IsConnected;
+            }
         }
 
         #endregion
@@ -256,6 +260,7 @@ namespace ZigBeeOp
                 mQuickSend.OnSend += new SendClickHandler(QuickSend_OnSend);
                 pnlLog.Controls.Add(mQuickSend);
             }
+            UpdateStatus();
         }
 
         void ShowViewStatus()
@@ -357,7 +362,7 @@ namespace ZigBeeOp
         {
             FlowLayoutPanel bar = new FlowLayoutPanel();
             bar.Dock = DockStyle.Top;
-            bar.Height = 32;
+            bar.AutoSize = true;
             bar.Controls.AddRange(buttons);
             return bar;
         }
@@ -630,9 +635,12 @@ namespace ZigBeeOp
 
         #endregion
 
+        /// <summary>
+        /// Applies the saved bounds before the Load handler restores the splitter from the height
+        /// they give.
+        /// </summary>
         protected override void OnLoad(EventArgs e)
         {
-            base.OnLoad(e);
             ViewStatus view = mConfig.ViewStatus;
             if (!view.FormSize.IsEmpty)
             {
@@ -640,6 +648,7 @@ namespace ZigBeeOp
                 Bounds = new Rectangle(view.FormPosition, view.FormSize);
                 WindowState = view.WindowState == FormWindowState.Maximized ? FormWindowState.Maximized : FormWindowState.Normal;
             }
+            base.OnLoad(e);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

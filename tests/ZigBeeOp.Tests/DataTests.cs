@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 using ZigBeeOp.Data;
 
@@ -85,6 +86,23 @@ namespace ZigBeeOp.Tests
             Assert.Equal(1, ((TcpClientData)config.QuickLink).Port);
             Assert.Equal(1, ((TcpClientData)config.QuickLinkListData.LinkListData[0]).Port);
             Assert.Equal(emProfile.NCD, config.Options.CurrentProfile);
+        }
+
+        [Fact]
+        public void SplitterHeightStaysTheSameOverARestartWithSavedBounds()
+        {
+            TestHelper.NewMainForm().Close();
+            Configuration config = new Configuration();
+            Assert.True(config.Load());
+            int height = config.ViewStatus.SendDataListPanelHeight;
+
+            MainForm form = new MainForm();
+            form.Show();
+            // Pumps long enough for the window system to apply the saved bounds, as in a real start.
+            TestHelper.WaitFor(() => false, 500);
+            form.Close();
+            Assert.True(config.Load());
+            Assert.Equal(height, config.ViewStatus.SendDataListPanelHeight);
         }
     }
 }

@@ -64,10 +64,13 @@ namespace ZigBeeOp.Tests
         {
             using (TcpPeer peer = new TcpPeer())
             {
-                MainForm form = OpenForm(peer);
+                MainForm form = TestHelper.NewMainForm();
                 try
                 {
                     form.SetProfile(emProfile.NCD);
+                    Assert.False(form.mQuickSend.IsSendEnable);
+                    form.OpenLink(peer.Link);
+                    Assert.True(TestHelper.WaitFor(() => form.mQuickSend.IsSendEnable));
                     CommonData command = new CommonData();
                     command.Format = emViewFormat.Dec;
                     command.Content = new byte[] { 254, 33, 7 };
