@@ -730,22 +730,15 @@ namespace ZigBeeOp
                     }
                 }
 
-                // Scans from the end. An entry whose time has passed is removed along with every
-                // entry before it. For example, with 3 entries where index 2 is due, indexes 0 to
-                // 2 are all removed.
+                // Scans from the end and removes only the entries sent above, so entries that are
+                // not yet due stay queued and the indexes still to scan keep their places.
                 for (int i = 0; i < count; i++)
                 {
                     int index = count - 1 - i;
 
-                    // After a removal the list is shorter, so the index may lie past its end.
-                    if (allValidSendData.Count - 1 < index)
-                    {
-                        break;
-                    }
-
                     if (((ST_SendData)allValidSendData[index]).time < now)
                     {
-                        allValidSendData.RemoveRange(0, index + 1);
+                        allValidSendData.RemoveAt(index);
                     }
                 }
             }

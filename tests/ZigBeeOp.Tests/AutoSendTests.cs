@@ -64,5 +64,45 @@ namespace ZigBeeOp.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AQueuedSendNotYetDueIsStillSentAfterALaterOneComesDue()
+        {
+            CommonData first = new CommonData();
+            first.Content = Encoding.ASCII.GetBytes("L");
+            CommonData second = new CommonData();
+            second.Content = Encoding.ASCII.GetBytes("E");
+            BaseList rules = new BaseList();
+            SingleRule late = Rule(new OnRecvSpecData(first), "late", true);
+            late.DelayTime = 600;
+            rules.AppendItem(late);
+            rules.AppendItem(Rule(new OnRecvSpecData(second), "E", true));
+            string file = TestHelper.WriteFile("delayed.xml", "");
+            Assert.True(rules.SaveToFile(file));
+
+            using (TcpPeer peer = new TcpPeer())
+            {
+                MainForm form = TestHelper.NewMainForm();
+                try
+                {
+                    form.OpenLink(peer.Link);
+                    Assert.True(TestHelper.WaitFor(() => form.mCore.IsConnected));
+                    Assert.True(form.LoadRules(file));
+                    form.StartAutoSend();
+
+                    peer.Send(first.Content);
+                    Thread.Sleep(100);
+                    peer.Send(second.Content);
+                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 1));
+                    Assert.Equal("E", Encoding.ASCII.GetString(peer.Take()));
+                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 4));
+                    Assert.Equal("late", Encoding.ASCII.GetString(peer.Take()));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
     }
 }
