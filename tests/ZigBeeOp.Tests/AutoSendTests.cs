@@ -18,6 +18,20 @@ namespace ZigBeeOp.Tests
             return rule;
         }
 
+        /// <summary>
+        /// A main window linked to the peer, with the rules loaded from a file.
+        /// </summary>
+        static MainForm LoadRules(BaseList rules, TcpPeer peer)
+        {
+            string file = TestHelper.WriteFile("rules.xml", "");
+            Assert.True(rules.SaveToFile(file));
+            MainForm form = TestHelper.NewMainForm();
+            form.OpenLink(peer.Link);
+            Assert.True(TestHelper.WaitFor(() => form.mCore.IsConnected));
+            Assert.True(form.LoadRules(file));
+            return form;
+        }
+
         [Fact]
         public void RulesFromAFileAnswerThePeerUntilStopped()
         {
@@ -28,17 +42,12 @@ namespace ZigBeeOp.Tests
             spec.Content = Encoding.ASCII.GetBytes("XY");
             rules.AppendItem(Rule(new OnRecvSpecData(spec), "B", true));
             rules.AppendItem(Rule(new OnRecvAnything(), "Z", false));
-            string file = TestHelper.WriteFile("rules.xml", "");
-            Assert.True(rules.SaveToFile(file));
 
             using (TcpPeer peer = new TcpPeer())
             {
-                MainForm form = TestHelper.NewMainForm();
+                MainForm form = LoadRules(rules, peer);
                 try
                 {
-                    form.OpenLink(peer.Link);
-                    Assert.True(TestHelper.WaitFor(() => form.mCore.IsConnected));
-                    Assert.True(form.LoadRules(file));
                     Assert.False(form.mRuleListView.Items[3].Checked);
 
                     form.StartAutoSend();
@@ -77,17 +86,12 @@ namespace ZigBeeOp.Tests
             late.DelayTime = 600;
             rules.AppendItem(late);
             rules.AppendItem(Rule(new OnRecvSpecData(second), "E", true));
-            string file = TestHelper.WriteFile("delayed.xml", "");
-            Assert.True(rules.SaveToFile(file));
 
             using (TcpPeer peer = new TcpPeer())
             {
-                MainForm form = TestHelper.NewMainForm();
+                MainForm form = LoadRules(rules, peer);
                 try
                 {
-                    form.OpenLink(peer.Link);
-                    Assert.True(TestHelper.WaitFor(() => form.mCore.IsConnected));
-                    Assert.True(form.LoadRules(file));
                     form.StartAutoSend();
 
                     peer.Send(first.Content);
