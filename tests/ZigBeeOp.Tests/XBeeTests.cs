@@ -40,6 +40,7 @@ namespace ZigBeeOp.Tests
             MainForm form = OpenForm(emProfile.XBee_802_15_4, SimulatorLink(simulator));
             try
             {
+                Assert.True(TestHelper.WaitFor(() => form.mQuickSend.IsSendEnable));
                 Button send = (Button)form.mQuickSend.Controls.Find("btnSend", true)[0];
                 form.mQuickSend.Data = ZigBeeHelpFunc.GetATCommandData("NI");
                 send.PerformClick();
