@@ -8,10 +8,11 @@ namespace ZigBeeOp
     /// <summary>
     /// 自动发送的消息
     /// </summary>
-    public struct AutoSendMessage
+    public class AutoSendMessage
     {
         /// <summary>
-        /// One queued auto-send entry; it copies by value because it is a struct.
+        /// One pass's message to the rules. It is a class, so what one rule's event clears is seen
+        /// by the rules after it in the same pass.
         /// </summary>
         public bool IsPaused;
         public DateTime Current;

@@ -637,11 +637,15 @@ namespace ZigBeeOp
                 ((BaseRule)ruleList.GetItem(i)).Reset();
             }
 
-            while (AutoSendStatus != emPlayStatus.stop)
+            emActionEventType action = emActionEventType.ActionNone;
+
+            // The pass that takes ActionStop is the last one.
+            while (action != emActionEventType.ActionStop)
             {
                 AutoSendMessage asm;
                 asm = new AutoSendMessage();
                 PrepareMessage(ref asm);
+                action = asm.Action;
 
                 for (int i = 0; i < autoSendRuleCount; i++)
                 {
@@ -661,11 +665,15 @@ namespace ZigBeeOp
                 Thread.Sleep(mAutoSendInterval);
             }
 
-            if (mSendDataThread != null)
+            // The sender takes what the last pass queued and sends what is due before it sees the
+            // stop status; what is not yet due is dropped.
+            while (mAutoSendDataQueue.Count > 0)
             {
-                mSendDataThread.Abort();
-                mSendDataThread.Join();
+                Thread.Sleep(10);
             }
+
+            AutoSendStatus = emPlayStatus.stop;
+            mSendDataThread.Join();
         }
 
         //Prepare the message to be sent for the auto-operation.
@@ -745,22 +753,15 @@ namespace ZigBeeOp
         }
         
         /// <summary>
-        /// Stop is set first so both loops can exit, then each thread is aborted and joined.
-        /// Expects StartAutoSend to have created mAutoSendThread.
+        /// The rules see ActionStop on the auto-send thread's last pass, also from pause, and what
+        /// they queue with delay 0 is sent before both threads end. Stop is set here too, for a
+        /// run whose threads Close has aborted. Expects StartAutoSend to have created mAutoSendThread.
         /// </summary>
         public void StopAutoSend()
         {
-            AutoSendStatus = emPlayStatus.stop;
             mActionQueue.Enqueue(emActionEventType.ActionStop);
-
-            if (mSendDataThread != null)
-            {
-                mSendDataThread.Abort();
-                mSendDataThread.Join();
-            }
-
-            mAutoSendThread.Abort();
-            mAutoSendThread.Join();            
+            mAutoSendThread.Join();
+            AutoSendStatus = emPlayStatus.stop;
         }
 
         /// <summary>

@@ -57,15 +57,69 @@ namespace ZigBeeOp.Tests
                     peer.Send(Encoding.ASCII.GetBytes("Q"));
                     Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 1));
                     peer.Send(Encoding.ASCII.GetBytes("XY"));
-                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 3));
+                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 2));
                     Thread.Sleep(200);
-                    Assert.Equal("AAB", Encoding.ASCII.GetString(peer.Take()));
+                    Assert.Equal("AA", Encoding.ASCII.GetString(peer.Take()));
 
                     form.StopAutoSend();
                     peer.Send(Encoding.ASCII.GetBytes("XY"));
                     Thread.Sleep(300);
                     Assert.Empty(peer.Take());
                     Assert.Contains("Send:", form.GetLogWindowContent());
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void ABlockMatchingTwoRulesGetsOnlyTheFirstRulesReply()
+        {
+            CommonData spec = new CommonData();
+            spec.Content = Encoding.ASCII.GetBytes("XY");
+            BaseList rules = new BaseList();
+            rules.AppendItem(Rule(new OnRecvSpecData(spec), "B", true));
+            rules.AppendItem(Rule(new OnRecvAnything(), "A", true));
+
+            using (TcpPeer peer = new TcpPeer())
+            {
+                MainForm form = LoadRules(rules, peer);
+                try
+                {
+                    form.StartAutoSend();
+                    peer.Send(spec.Content);
+                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 1));
+                    Thread.Sleep(200);
+                    Assert.Equal("B", Encoding.ASCII.GetString(peer.Take()));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void AStopRuleSendsOnceAtStopAndNothingIsSentAfterIt()
+        {
+            BaseList rules = new BaseList();
+            rules.AppendItem(Rule(new OnActionEvent(emActionEventType.ActionStop), "P", true));
+            rules.AppendItem(Rule(new OnTimeEvent(emTimeEventType.TimeStart, DateTime.Today.AddMilliseconds(300)), "T", true));
+
+            using (TcpPeer peer = new TcpPeer())
+            {
+                MainForm form = LoadRules(rules, peer);
+                try
+                {
+                    form.StartAutoSend();
+                    Thread.Sleep(100);
+                    form.StopAutoSend();
+                    Assert.Equal(emPlayStatus.stop, form.mCore.AutoSendStatus);
+                    Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 1));
+                    Thread.Sleep(500);
+                    Assert.Equal("P", Encoding.ASCII.GetString(peer.Take()));
                 }
                 finally
                 {
