@@ -36,8 +36,10 @@ namespace ZigBeeOp.Tests
             Assert.True(TestHelper.WaitFor(() => { lock (received) { return received.ToString() == "pong"; } }));
             Assert.Contains("Recv:4/1 | Send: 4/1", core.GetStatusString());
 
+            // A TCP server's listen thread can report Listening once more before it sees the
+            // stopped listener; its last report is Disconnected.
             core.Close();
-            Assert.True(core.IsClosed);
+            Assert.True(TestHelper.WaitFor(() => core.IsClosed));
         }
 
         static string ReadFrom(Stream stream)
