@@ -106,7 +106,7 @@ namespace ZigBeeOp.Tests
         {
             BaseList rules = new BaseList();
             rules.AppendItem(Rule(new OnActionEvent(emActionEventType.ActionStop), "P", true));
-            rules.AppendItem(Rule(new OnTimeEvent(emTimeEventType.TimeStart, DateTime.Today.AddMilliseconds(300)), "T", true));
+            rules.AppendItem(Rule(new OnTimeEvent(emTimeEventType.TimeStart, DateTime.Today.AddSeconds(1)), "T", true));
 
             using (TcpPeer peer = new TcpPeer())
             {
@@ -118,7 +118,7 @@ namespace ZigBeeOp.Tests
                     form.StopAutoSend();
                     Assert.Equal(emPlayStatus.stop, form.mCore.AutoSendStatus);
                     Assert.True(TestHelper.WaitFor(() => peer.Received.Count == 1));
-                    Thread.Sleep(500);
+                    Thread.Sleep(1200);
                     Assert.Equal("P", Encoding.ASCII.GetString(peer.Take()));
                 }
                 finally
