@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using ALDEREL.SimpleWebServer;
 using Xunit;
 
 namespace ZigBeeOp.Tests
@@ -73,6 +74,17 @@ namespace ZigBeeOp.Tests
                     form.Close();
                 }
             }
+        }
+
+        [Fact]
+        public void ParametersDecodeToTheirCharactersAndACookieNamingAUserLogsNobodyIn()
+        {
+            RequestParameter[] parameters = RequestParameter.CreateFromRequest("escaped=%u00E9%u4E2D&plain=\u4E2D\u6587");
+            Assert.Equal("\u00E9\u4E2D", RequestParameter.Get(ref parameters, "escaped"));
+            Assert.Equal("\u4E2D\u6587", RequestParameter.Get(ref parameters, "plain"));
+
+            HTTPHeader[] headers = { new HTTPHeader("Cookie", "username=admin") };
+            Assert.Equal(HttpSession.emLoginStatus.None, HttpSession.GetSesstion(headers).LoginStatus);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace ALDEREL.SimpleWebServer
                 return s;
             }
                 char[] tempAry = s.ToCharArray();
-                byte[] tempDestAry = new byte[tempAry.Length * 2];
+                byte[] tempDestAry = new byte[tempAry.Length * 3];
                 int length    = tempAry.Length;
                 int destIndex = 0;
                 int i = 0;
@@ -58,9 +58,11 @@ namespace ALDEREL.SimpleWebServer
                             int tempByte3 = HexToInt(tempAry[i + 5]);
                             if (tempByte0 >= 0 && tempByte1 >= 0 && tempByte2 >= 0 && tempByte3 >= 0)
                             {
-                                tempDestAry[destIndex++] = (byte)((tempByte0 << 4) | tempByte1);
-                                tempDestAry[destIndex++] = (byte)((tempByte2 << 4) | tempByte3);
-                                
+                                char unicodeChar = (char)((tempByte0 << 12) | (tempByte1 << 8) | (tempByte2 << 4) | tempByte3);
+                                byte[] unicodeBytes = System.Text.Encoding.UTF8.GetBytes(unicodeChar.ToString());
+                                unicodeBytes.CopyTo(tempDestAry, destIndex);
+                                destIndex += unicodeBytes.Length;
+
                                 i += 6;
                                 continue;
                             }
@@ -169,7 +171,7 @@ namespace ALDEREL.SimpleWebServer
             RequestParameter[] tmp = new RequestParameter[REQ.Length];
             for (int i = 0; i < REQ.Length; i++)
             {
-                string[] temp = REQ[i].Split(new char[]{'='});
+                string[] temp = REQ[i].Split(new char[]{'='}, 2);
 
                 string field = temp[0];
                 string value = "";

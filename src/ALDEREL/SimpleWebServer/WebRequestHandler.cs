@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Web;
@@ -41,15 +42,26 @@ namespace ALDEREL.SimpleWebServer
             LoginStatus = emLoginStatus.None;
         }
 
+        /// <summary>
+        /// The user name of each session ID that the server handed out at a login (the pages hold
+        /// no login yet); a cookie that only names a user logs nobody in.
+        /// </summary>
+        static Dictionary<string, string> mSessionUsers = new Dictionary<string, string>();
+
         static public HttpSession GetSesstion(HTTPHeader[] requestHeaders)
         {
             string sessionID = HTTPHeader.Get(ref requestHeaders, "Cookie", string.Empty);
             HttpSession session = new HttpSession();
-            if(sessionID == "username=user")
+            string userName;
+            lock (mSessionUsers)
+            {
+                mSessionUsers.TryGetValue(sessionID, out userName);
+            }
+            if(userName == "user")
             {
                 session.LoginStatus = emLoginStatus.User;
             }
-            else if(sessionID == "username=admin")
+            else if(userName == "admin")
             {
                 session.LoginStatus = emLoginStatus.Admin;
             }
