@@ -111,7 +111,10 @@ namespace ZigBeeOp
         public void MyDataReceived(object sender, DataReceivedEventArgs e)
         {
             mDataRecInfo.AddData(e.Data.Length);
-			DataReceived(sender, e);
+            if (DataReceived != null)
+            {
+                DataReceived(sender, e);
+            }
         }
 
         public virtual Encoding Encoding

@@ -132,10 +132,10 @@ namespace ZigBeeOp
         }
 
         //a queue managing the data received for auto-send
-        private Queue mAutoSendRecvQueue = new Queue();
+        private Queue mAutoSendRecvQueue = Queue.Synchronized(new Queue());
 
         //a queue managing the data to be sent for auto-send
-        private Queue mAutoSendDataQueue = new Queue();
+        private Queue mAutoSendDataQueue = Queue.Synchronized(new Queue());
 
         //the current status of the auto-send
         private emPlayStatus mAutoSendStatus = emPlayStatus.stop;
@@ -155,7 +155,7 @@ namespace ZigBeeOp
         }
 
         //a queue to store the event and notify the UI thread sychronously.
-        private Queue mActionQueue = new Queue();
+        private Queue mActionQueue = Queue.Synchronized(new Queue());
 
         //the delay time between the data is open after the previous data is sent
         private int mAutoSendInterval = 10;
@@ -304,13 +304,13 @@ namespace ZigBeeOp
                 {
                     bool waitStatus = true;
 
-                    TimeSpan ts = DateTime.Now.TimeOfDay;
+                    DateTime ts = DateTime.Now;
 
                     double WaitTimeout = data.WaitInfo.WaitPeriodInMilliSeconds;
 
                     while (waitStatus)
                     {
-                        if (DateTime.Now.TimeOfDay.TotalMilliseconds - ts.TotalMilliseconds > WaitTimeout)
+                        if ((DateTime.Now - ts).TotalMilliseconds > WaitTimeout)
                         {
                             waitStatus = false;
                         }
@@ -396,9 +396,10 @@ namespace ZigBeeOp
         // To send the file and notify UI one by one
         public void SendFileSync(CommonData data)
         {
+            FileStream fs = null;
             try
             {
-                FileStream fs = new FileStream(data.Filename, FileMode.Open, FileAccess.Read, FileShare.Read);
+                fs = new FileStream(data.Filename, FileMode.Open, FileAccess.Read, FileShare.Read);
 
                 int fileLength = (int)fs.Length;
 
@@ -448,6 +449,10 @@ namespace ZigBeeOp
             }
             catch (Exception e)
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 OnCommunicationError(e);
             }
         }
@@ -547,6 +552,9 @@ namespace ZigBeeOp
 
             }
 
+            // Set before the thread starts, so a second SendData that comes at once is refused, and
+            // the auto-send sender waits its turn.
+            SetSendingStatus(true);
             Thread t1 = new Thread(new ParameterizedThreadStart(SendDataThread));
             t1.Start(data);
         }
@@ -554,9 +562,7 @@ namespace ZigBeeOp
         // Thread of sending the data
         private void SendDataThread(object obj) 
         {
-            // IsSending stays true for the whole send, so SendData refuses overlapping sends and
-            // the auto-send sender waits its turn.
-            SetSendingStatus(true);
+            // IsSending, set by SendData, stays true for the whole send.
             CommonData data = (CommonData)obj;
 
             if (data.Format == emViewFormat.Text ||

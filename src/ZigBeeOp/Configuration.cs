@@ -184,8 +184,7 @@ namespace ZigBeeOp
         }
 
         /// <summary>
-        /// Returns false when the file is absent or reading throws; the result of Load(reader) is
-        /// not checked, so a parse failure still returns true.
+        /// Returns false when the file is absent, reading throws or Load(reader) fails to parse it.
         /// </summary>
         public bool Load(string filename)
         {
@@ -193,10 +192,11 @@ namespace ZigBeeOp
             {
                 return false;
             }
+            bool OK;
             try
             {
                 XmlReader reader = XmlReader.Create(filename);
-                Load(reader);
+                OK = Load(reader);
 
                 // ZigBeeDB is XmlIgnore and lives in its own file, so it is reloaded separately
                 // after the main settings.
@@ -209,7 +209,7 @@ namespace ZigBeeOp
                 string str = string.Format("\n -------Load from XML File {0} Exception-------\n{1}", filename, ex.ToString());
                 return false;
             }
-            return true;
+            return OK;
         }
 
         public bool Load()

@@ -180,14 +180,13 @@ namespace ZigBeeOp
             }
             else
             {
+                mListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
                 mListView.AutoResizeColumn(0, ColumnHeaderAutoResizeStyle.ColumnContent);
                 // Column 0 is kept at least 90 pixels wide even when its content is narrower.
                 if (mListView.Columns[0].Width < 90)
                     mListView.Columns[0].Width = 90;
                 UpdateColumnWidth();
             }
-            // Runs after either branch, so the content-based resize replaces the widths set above.
-            mListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
         }
 
         /// <summary>

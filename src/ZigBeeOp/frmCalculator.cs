@@ -1650,7 +1650,10 @@ namespace ZigBeeOp
 		}
 		private void txtData_SelectionChanged(object sender, System.EventArgs e)
 		{
-			UpdateSelctedInfo();
+			if (this.Data != null)
+			{
+				UpdateSelctedInfo();
+			}
 		}
 
 		private void btnOK_Click(object sender, System.EventArgs e)

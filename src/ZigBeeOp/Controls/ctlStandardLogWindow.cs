@@ -258,11 +258,15 @@ namespace ZigBeeOp.Controls
                 // Back-to-back receive chunks are joined onto one line. A new prompted line starts
                 // only when line breaking on timeout is enabled and the gap since the last chunk
                 // exceeds TimeOutForLineBreak in milliseconds. For example, with a 100 ms timeout,
-                // chunks 40 ms apart share a line, and a chunk 150 ms later starts a new one.
-                if (span.TotalMilliseconds > mConfig.LogWindowOptions.TimeOutForLineBreak && 
-                                                   mConfig.LogWindowOptions.LineBreakOnTimeout)//Line Break
+                // chunks 40 ms apart share a line, and a chunk 150 ms later starts a new one. After
+                // a status line the chunk starts a prompted line of its own.
+                if (mIsNewLine || (span.TotalMilliseconds > mConfig.LogWindowOptions.TimeOutForLineBreak && 
+                                                   mConfig.LogWindowOptions.LineBreakOnTimeout))//Line Break
                 {
-                    viewString.AppendLine();
+                    if (!mIsNewLine)
+                    {
+                        viewString.AppendLine();
+                    }
 
                     //Prompt
                     viewString.Append(logOption.RecPrompt);

@@ -483,9 +483,11 @@ namespace ZigBeeOp.Data
 
 			try
 			{
-				XmlReader reader = XmlReader.Create(fileName);
-				LoadFromXmlStream(reader);
-				reader.Close();
+				using (XmlReader reader = XmlReader.Create(fileName))
+				{
+					LoadFromXmlStream(reader);
+					reader.Close();
+				}
 			}
 			catch (Exception ex)
 			{
@@ -565,10 +567,12 @@ namespace ZigBeeOp.Data
 
 			try
 			{
-				XmlWriter writer = XmlWriter.Create(fileName, ws);
-				SaveToXmlStream(writer);
-				writer.Flush();
-				writer.Close();
+				using (XmlWriter writer = XmlWriter.Create(fileName, ws))
+				{
+					SaveToXmlStream(writer);
+					writer.Flush();
+					writer.Close();
+				}
 			}
 			catch (Exception ex)
 			{
