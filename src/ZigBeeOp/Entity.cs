@@ -29,19 +29,19 @@ namespace ZigBeeOp
 
         public virtual void Draw(Graphics g)
         {
-            g.DrawRectangle(new Pen(Color.Green), mRectangle);
+            g.DrawRectangle(Pens.Green, mRectangle);
             if (bSelected)
             {
-                g.FillRectangle(new SolidBrush(Color.Yellow), mRectangle);
+                g.FillRectangle(Brushes.Yellow, mRectangle);
                 Image img = this.GetSelectedImage();
                 if (img != null)
-                    g.DrawImage(img, 0, 0);
+                    g.DrawImage(img, mRectangle);
             }
             else
             {
                 Image img = this.GetImage();
                 if (img != null)
-                    g.DrawImage(img, 0, 0);
+                    g.DrawImage(img, mRectangle);
             }
         }
 

@@ -41,6 +41,9 @@ namespace ZigBeeOp
                myPen.CustomStartCap = myCap;
                myPen.EndCap = System.Drawing.Drawing2D.LineCap.Flat;
                g.DrawLine(myPen, startIntersectPoint, endIntersectPoint);
+               myPen.Dispose();
+               myCap.Dispose();
+               myPath.Dispose();
            }
            catch (System.Exception)
            {

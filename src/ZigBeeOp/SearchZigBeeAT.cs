@@ -180,7 +180,7 @@ namespace ZigBeeOp
         protected virtual ZigBeeInfoReader GetZigBeeInfo()
         {
             ZigBeeInfoReader reader = new ZigBeeInfoReader();
-            reader.IsEnd = true;
+            reader.IsEnd = false;
 
             ZigBeeInfo info = null;
             try

@@ -53,7 +53,7 @@ namespace ZigBeeOp
         protected override SearchZigBeeAT.ZigBeeInfoReader GetZigBeeInfo()
         {
             ZigBeeInfoReader reader = new ZigBeeInfoReader();
-            reader.IsEnd = true;
+            reader.IsEnd = false;
             ZigBeeInfo info = null;
             try
             {

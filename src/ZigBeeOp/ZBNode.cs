@@ -56,11 +56,12 @@ namespace ZigBeeOp
             //Draw the bounding rectangle
             System.Drawing.Drawing2D.GraphicsPath p = RoundedRectangle.Create(this.Rectangle);
             g.DrawPath(Pens.Black, p);
+            p.Dispose();
 
             //Draw Image
             if (bSelected)
             {
-                g.FillRectangle(new SolidBrush(Color.Yellow), mRectangle);
+                g.FillRectangle(Brushes.Yellow, mRectangle);
                 Image img = this.GetSelectedImage();
                 if (img != null)
                     g.DrawImage(img, this.Rectangle);
@@ -73,10 +74,8 @@ namespace ZigBeeOp
             }
           
             // Draw ZigBee Information
-            Font drawFont = new Font("Arial", 8);
-            SolidBrush drawBrush = new SolidBrush(Color.Black);
-            if (bSelected)
-                drawFont = new Font("Arial",8,FontStyle.Bold);
+            Font drawFont = new Font("Arial", 8, bSelected ? FontStyle.Bold : FontStyle.Regular);
+            Brush drawBrush = Brushes.Black;
             Point drawTopPos = new Point(this.Rectangle.X + 2, this.Rectangle.Y + 5);            
             // Four text lines 13 pixels apart, starting 7 pixels below the top; the last starts at
             // 46 and stays inside the 80 pixel box.
@@ -84,6 +83,7 @@ namespace ZigBeeOp
             g.DrawString("SH:" + mInfo.SH, drawFont, drawBrush, drawTopPos.X, drawTopPos.Y + 15);
             g.DrawString("SL:" + mInfo.SL, drawFont, drawBrush, drawTopPos.X, drawTopPos.Y + 28);
             g.DrawString("MY:" + mInfo.MY, drawFont, drawBrush, drawTopPos.X, drawTopPos.Y + 41);
+            drawFont.Dispose();
         }
     }
 }

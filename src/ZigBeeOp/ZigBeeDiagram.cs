@@ -52,9 +52,11 @@ namespace ZigBeeOp
 
             //Draw Blue rectangle around the control in design mode
             if(this.DesignMode)
-                g.DrawRectangle(new Pen(Color.Blue, 2), this.ClientRectangle);            
+                using (Pen designPen = new Pen(Color.Blue, 2))
+                    g.DrawRectangle(designPen, this.ClientRectangle);
             // Background first, then links, then nodes, so nodes are always painted over any link.
-            g.FillRectangle(new SolidBrush(Color.FromArgb(202,230,247)), this.ClientRectangle);
+            using (SolidBrush background = new SolidBrush(Color.FromArgb(202,230,247)))
+                g.FillRectangle(background, this.ClientRectangle);
 
             //Draw All connection
             foreach (Link ln in mLinks)

@@ -43,6 +43,12 @@ namespace XBeeSim
         /// </summary>
         public int AnswerLimit = int.MaxValue;
 
+        /// <summary>
+        /// Milliseconds before each node after the first answers ATND, as remote nodes answer over
+        /// the discovery time.
+        /// </summary>
+        public int NodeDelay;
+
         TcpListener mListener;
         Stream mStream;
         bool mCommandMode;
@@ -195,6 +201,12 @@ namespace XBeeSim
                     StringBuilder text = new StringBuilder();
                     foreach (Node node in Nodes)
                     {
+                        if (text.Length > 0 && NodeDelay > 0)
+                        {
+                            Answer(Latin1.GetBytes(text.ToString()));
+                            text.Length = 0;
+                            Thread.Sleep(NodeDelay);
+                        }
                         text.Append(node.MY).Append('\r').Append(node.SH).Append('\r').Append(node.SL).Append('\r');
                         if (IsZB)
                         {

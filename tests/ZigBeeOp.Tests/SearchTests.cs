@@ -7,9 +7,10 @@ namespace ZigBeeOp.Tests
 {
     public class SearchTests
     {
-        static frmZigBeeSearch Search(bool api, bool zb)
+        static frmZigBeeSearch Search(bool api, bool zb, int nodeDelay = 0)
         {
             XBeeSim.Simulator radio = new XBeeSim.Simulator(zb);
+            radio.NodeDelay = nodeDelay;
             radio.Start(0);
             MainForm main = TestHelper.NewMainForm();
             TcpClientData link = new TcpClientData();
@@ -42,6 +43,21 @@ namespace ZigBeeOp.Tests
                 Assert.StartsWith("Router", router.Text);
                 Assert.StartsWith("EndDevice", router.Nodes[0].Text);
                 Assert.Contains("SIM-END", router.Nodes[0].Text);
+            }
+            finally
+            {
+                search.Close();
+            }
+        }
+
+        [Fact]
+        public void AtSearchWaitsForANodeThatAnswersAfterALineReadTimesOut()
+        {
+            frmZigBeeSearch search = Search(false, true, 4500);
+            try
+            {
+                Assert.Equal(3, search.lvNodes.Items.Count);
+                Assert.Equal("SIM-END", search.lvNodes.Items[2].SubItems[1].Text);
             }
             finally
             {

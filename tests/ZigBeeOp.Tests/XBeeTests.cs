@@ -82,6 +82,10 @@ namespace ZigBeeOp.Tests
                     Assert.Contains("16 Bits Network Address: 1A2B", log);
                     Assert.Contains("Packet Acknowledged", log);
                     Assert.Equal(2, log.Split(new string[] { "Data Parsed:" }, StringSplitOptions.None).Length);
+
+                    peer.Send(Frame(0x8A, 0x0B).Content);
+                    Assert.True(TestHelper.WaitFor(() => form.GetLogWindowContent().Contains("Modem Status")));
+                    Assert.Contains("Status: 0x0B", form.GetLogWindowContent());
                 }
                 finally
                 {

@@ -29,7 +29,7 @@ namespace ZigBeeOp.ZigBee
             get
             {
                 bool bRet = false;
-                if (mData == null)
+                if (mData == null || mData.Length == 0)
                     return bRet;
 
                 //check start delimiter
@@ -90,7 +90,7 @@ namespace ZigBeeOp.ZigBee
         {
             ATCommandResponseInfo info = null;
 
-            if (mData == null)
+            if (mData == null || mData.Length == 0)
                 return info;
 
             //check start delimiter
@@ -275,7 +275,7 @@ namespace ZigBeeOp.ZigBee
                 return strInfo;
 
             // The status byte is used directly as an index into this table. Only values 0 to 6
-            // have an entry, and any larger value throws IndexOutOfRangeException.
+            // have an entry; a larger value is shown as its hex code.
             string[] statusDefines = new string[]{
                                                      "Hardware reset",
                                                      "Watchdog timer reset",
@@ -288,7 +288,7 @@ namespace ZigBeeOp.ZigBee
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("Modem Status");
-            sb.AppendLine("Status: " + statusDefines[data[1]]);            
+            sb.AppendLine("Status: " + (data[1] < statusDefines.Length ? statusDefines[data[1]] : string.Format("0x{0:X2}", data[1])));
             return sb.ToString();
         }
 
@@ -1048,7 +1048,7 @@ namespace ZigBeeOp.ZigBee
                     strStatus = "Route Not Found";
                     break;
             }
-            sb.AppendLine(String.Format("Delivery Status: 0x{0} = {1}", data[5], strStatus));
+            sb.AppendLine(String.Format("Delivery Status: 0x{0:X2} = {1}", data[5], strStatus));
             strStatus = "Unknown";
             switch (data[6])
             {
@@ -1065,7 +1065,7 @@ namespace ZigBeeOp.ZigBee
                     strStatus = "Address and Route Discovery";
                     break;
             }
-            sb.AppendLine(String.Format("Discovery Status: 0x{0} = {1}", data[6], strStatus));
+            sb.AppendLine(String.Format("Discovery Status: 0x{0:X2} = {1}", data[6], strStatus));
             return sb.ToString();
         }
 
