@@ -336,6 +336,7 @@ namespace privaVan
                         Brush brush = GetBrush(i);
 
                         pe.Graphics.FillPath(brush, path);
+                        brush.Dispose();
                         pe.Graphics.DrawPath(Pens.Black, path);
                         Font ft = GetFont(i);
 
@@ -343,6 +344,7 @@ namespace privaVan
                         pe.Graphics.DrawString(((CPrivaVanPage)(mPages[i])).ShowName, ft, Brushes.Black, r.X, r.Y);
 
                         Rectangle rect = GetCloseButton(path);
+                        path.Dispose();
 
                         // Tab 0 has no close glyph; RemovePage refuses to remove it.
                         if (i != 0)
@@ -356,6 +358,7 @@ namespace privaVan
                     }
                     else
                     {
+                        path.Dispose();
                         bNextCanShow = true;
                         IsNextEnabled = true;
                         if (mNextButtonStatus == ButtonStatus.Disabled)
@@ -390,11 +393,15 @@ namespace privaVan
             {
                 throw new ArgumentOutOfRangeException("id", id, "can't close send data list");
             }
-            // Called after the list has already shrunk, so this clamps the selection to the new
-            // last index.
+            // Called before the page leaves the list, so this clamps the selection to the new
+            // last index, and a page closed left of the selection keeps the same page selected.
             if (SelectedIndex >= mPages.Count - 1)
             {
                 SelectedIndex = mPages.Count - 2;
+            }
+            else if (id < SelectedIndex)
+            {
+                SelectedIndex--;
             }
             Invalidate();
         }
@@ -841,6 +848,10 @@ namespace privaVan
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                mSelectedFont.Dispose();
             }
             base.Dispose(disposing);
         }

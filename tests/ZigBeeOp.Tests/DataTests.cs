@@ -54,6 +54,14 @@ namespace ZigBeeOp.Tests
 
                 form.CloseSendTab(1);
                 Assert.Empty(form.mConfig.FileTagList);
+
+                foreach (string name in new string[] { "left.txt", "kept.txt", "right.txt" })
+                {
+                    Assert.True(form.LoadListFile(TestHelper.WriteFile(name, name + "\n")));
+                }
+                form.mSendTabs.SelectedIndex = 2;
+                form.CloseSendTab(1);
+                Assert.Same(form.mConfig.TabDataList[0], form.mSendTabs.SelectedTab.Data);
             }
             finally
             {
