@@ -233,6 +233,7 @@ namespace ZigBeeOp
             {
                 mAutoSendThread.Abort();
                 mAutoSendThread.Join();
+                AutoSendStatus = emPlayStatus.stop;
             }
 
 
@@ -760,8 +761,8 @@ namespace ZigBeeOp
         
         /// <summary>
         /// The rules see ActionStop on the auto-send thread's last pass, also from pause, and what
-        /// they queue with delay 0 is sent before both threads end. Stop is set here too, for a
-        /// run whose threads Close has aborted. Expects StartAutoSend to have created mAutoSendThread.
+        /// they queue with delay 0 is sent before both threads end. Expects StartAutoSend to have
+        /// created mAutoSendThread.
         /// </summary>
         public void StopAutoSend()
         {

@@ -204,6 +204,7 @@ namespace ZigBeeOp
             {
                 mQuickSend.IsSendEnable = mCore.IsConnected;
             }
+            UpdateAutoSendButtons();
         }
 
         #endregion

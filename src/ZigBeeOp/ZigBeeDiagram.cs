@@ -116,7 +116,6 @@ namespace ZigBeeOp
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseMove(e);
             // There is no break, so with overlapping nodes the last one in the list wins, which is
             // also the one painted on top.
             foreach (Entity en in mZigBeeNodes)

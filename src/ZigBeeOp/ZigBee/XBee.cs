@@ -243,6 +243,8 @@ namespace ZigBeeOp.ZigBee
             }
             switch (info.Command)
             {
+                case "DH":
+                    break;
                 case "BD":
                     break;
                 case "ID":

@@ -44,8 +44,11 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 
             cmboType.SelectedIndex = 0;
 
-            chkAddToList.Checked = mConfig.Options.IsAddToList;
-            numRate.Value = mConfig.Options.QuickSendRepeatRate;
+            if (mConfig != null)
+            {
+                chkAddToList.Checked = mConfig.Options.IsAddToList;
+                numRate.Value = mConfig.Options.QuickSendRepeatRate;
+            }
 
             cmboShowFormat.SelectedIndex = 1;
 
