@@ -84,7 +84,7 @@ namespace ZigBeeOp.Tests
             Assert.Equal("\u4E2D\u6587", RequestParameter.Get(ref parameters, "plain"));
 
             HTTPHeader[] headers = { new HTTPHeader("Cookie", "username=admin") };
-            Assert.Equal(HttpSession.emLoginStatus.None, HttpSession.GetSesstion(headers).LoginStatus);
+            Assert.Equal(HttpSession.emLoginStatus.None, HttpSession.GetSession(headers).LoginStatus);
         }
     }
 }

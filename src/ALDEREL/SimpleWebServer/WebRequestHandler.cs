@@ -48,7 +48,7 @@ namespace ALDEREL.SimpleWebServer
         /// </summary>
         static Dictionary<string, string> mSessionUsers = new Dictionary<string, string>();
 
-        static public HttpSession GetSesstion(HTTPHeader[] requestHeaders)
+        static public HttpSession GetSession(HTTPHeader[] requestHeaders)
         {
             string sessionID = HTTPHeader.Get(ref requestHeaders, "Cookie", string.Empty);
             HttpSession session = new HttpSession();
@@ -101,7 +101,7 @@ namespace ALDEREL.SimpleWebServer
             para.POST = POST;
             HtmlResponse response = new HtmlResponse();
 
-            HttpSession session = HttpSession.GetSesstion(RequestHeaders);
+            HttpSession session = HttpSession.GetSession(RequestHeaders);
 
             if (mPageHandlers == null)
             {
