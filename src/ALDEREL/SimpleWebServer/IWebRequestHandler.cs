@@ -1,8 +1,3 @@
-using System.Net.Sockets; //For Socket
-using System.Threading; //For Threads and ThreadStart
-using System.Xml.XPath;
-using System.Security.Cryptography;
-
 namespace ALDEREL.SimpleWebServer
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.IO;
-using System.Drawing.Imaging;
 
 namespace ALDEREL.SimpleWebServer
 {
@@ -39,7 +38,7 @@ namespace ALDEREL.SimpleWebServer
                 sb.AppendLine("'/LogContent?id=' + currentDate.getTime() ,");
                 sb.AppendLine("{");
                 sb.AppendLine("method: 'get'");
-                sb.AppendLine("}"); ;
+                sb.AppendLine("}");
                 sb.AppendLine(");");
                 sb.AppendLine("} ");
 
@@ -117,7 +116,7 @@ namespace ALDEREL.SimpleWebServer
                 response.ResponseBody = Encoding.UTF8.GetBytes(sb.ToString());
                 return true;
             }
-            string filename = para.URL.Substring(1).Replace('/', '\\'); ;
+            string filename = para.URL.Substring(1).Replace('/', '\\');
             string full_filename = Path.Combine(GetRootPath(), filename);
             if (File.Exists(full_filename) &&
                 Path.GetFullPath(full_filename).StartsWith(Path.GetFullPath(GetRootPath()), StringComparison.OrdinalIgnoreCase))

@@ -108,9 +108,9 @@ namespace ALDEREL.SimpleWebServer
             return -1;
         }
         /// <summary>
-        /// Gets a client-provided value from a set of HTTPClientParameters based on the given Field name.
+        /// Gets a client-provided value from a set of RequestParameters based on the given Field name.
         /// </summary>
-        /// <param name="RequestParameters">An array of HTTPClientParameters, normally that provided by the HandleRequest event</param>
+        /// <param name="RequestParameters">An array of RequestParameters, normally that provided by the HandleRequest event</param>
         /// <param name="Field">The name of the HTML form field to look for.</param>
         /// <returns>Returns the caller-provided value or <b>null</b> if no matching client-provided value was found.</returns>
         public static string Get(ref RequestParameter[] RequestParameters, string Field)
@@ -119,9 +119,9 @@ namespace ALDEREL.SimpleWebServer
         }
 
         /// <summary>
-        /// Gets a client-provided value from a set of HTTPClientParameters based on the given Field name.
+        /// Gets a client-provided value from a set of RequestParameters based on the given Field name.
         /// </summary>
-        /// <param name="RequestParameters">An array of HTTPClientParameters, normally that provided by the HandleRequest event</param>
+        /// <param name="RequestParameters">An array of RequestParameters, normally that provided by the HandleRequest event</param>
         /// <param name="Field">The name of the HTML form field to look for.</param>
         /// <param name="DoURLDecode">Whether or not URL decoding should be used when resolving the Value of the parameter.</param>
         /// <returns>Returns the caller-provided value or <b>null</b> if no matching client-provided value was found.</returns>
@@ -156,10 +156,10 @@ namespace ALDEREL.SimpleWebServer
         }
 
         /// <summary>
-        /// Creates a HTTPClientParameters array from a given formatted request-string
+        /// Creates a RequestParameter array from a given formatted request-string
         /// </summary>
         /// <param name="Request">The request-string in the format: var1=val1&amp;var2=val2...</param>
-        /// <returns>Returns a HTTPClientParameter[] containing the parameters given in the request-string</returns>
+        /// <returns>Returns a RequestParameter[] containing the parameters given in the request-string</returns>
         public static RequestParameter[] CreateFromRequest(string Request)
         {
             if (Request == "")

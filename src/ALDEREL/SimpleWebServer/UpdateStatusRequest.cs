@@ -1,5 +1,3 @@
-using System.Web;
-
 namespace ALDEREL.SimpleWebServer
 {
     class UpdateStatusRequest : HtmlBasePage
