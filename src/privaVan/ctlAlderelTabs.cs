@@ -181,7 +181,7 @@ namespace privaVan
 
         ButtonStatus mPrevButtonStatus    = ButtonStatus.Disabled;
         ButtonStatus mNextButtonStatus    = ButtonStatus.Disabled;
-        ButtonStatus mCloseButtonStatue;
+        ButtonStatus mCloseButtonStatus;
         private System.ComponentModel.IContainer components;
 
         public ctlAlderelTabs()
@@ -227,7 +227,7 @@ namespace privaVan
             {
                 image = mCloseButtonNormal;
             }
-            else if (mCloseButtonStatue == ButtonStatus.Hover)
+            else if (mCloseButtonStatus == ButtonStatus.Hover)
             {
                 image = mCloseButtonHover;
             }
@@ -507,7 +507,7 @@ namespace privaVan
 
             if (GetNextButtonRect().Contains(e.Location) && IsNextEnabled)
             {
-                IsNexSelected = true;
+                IsNextSelected = true;
                 mNextButtonStatus = ButtonStatus.Hover;
                 Invalidate();
                 return;
@@ -522,7 +522,7 @@ namespace privaVan
                 {
                     mNextButtonStatus = ButtonStatus.Disabled;
                 }
-                IsNexSelected = false;
+                IsNextSelected = false;
             }
 
 
@@ -546,7 +546,7 @@ namespace privaVan
                                 // Repaints only when the hovered glyph changes, to avoid a repaint
                                 // on every move over it.
                                 SelectedClosedButton = i;
-                                mCloseButtonStatue = ButtonStatus.Hover;
+                                mCloseButtonStatus = ButtonStatus.Hover;
                                 Invalidate();
                             }
                             return;
@@ -621,14 +621,14 @@ namespace privaVan
 
             if (GetNextButtonRect().Contains(e.Location) && IsNextEnabled)
             {
-                IsNexSelected = true;
+                IsNextSelected = true;
                 mNextButtonStatus = ButtonStatus.Pressed;
                 Invalidate();
                 return;
             }
             else
             {
-                IsNexSelected = false;
+                IsNextSelected = false;
                 if (IsNextEnabled)
                 {
                     mNextButtonStatus = ButtonStatus.Normal;
@@ -637,7 +637,7 @@ namespace privaVan
                 {
                     mNextButtonStatus = ButtonStatus.Disabled;
                 }
-                IsNexSelected = false;
+                IsNextSelected = false;
             }
 
             for (int i = 0; i < mPages.Count; i++)
@@ -653,7 +653,7 @@ namespace privaVan
                         if (GetCloseButton(path).Contains(e.Location))
                         {
                             SelectedClosedButton = i;
-                            mCloseButtonStatue = ButtonStatus.Pressed;
+                            mCloseButtonStatus = ButtonStatus.Pressed;
                             Invalidate();
                             return;
                         }
@@ -788,7 +788,7 @@ namespace privaVan
                             // On release over a glyph it goes back to hover, so the pressed look
                             // lasts only while held.
                             SelectedClosedButton = i;
-                            mCloseButtonStatue = ButtonStatus.Hover;
+                            mCloseButtonStatus = ButtonStatus.Hover;
                             Invalidate();
                             return;
                         }
@@ -806,7 +806,7 @@ namespace privaVan
         {
             base.OnMouseLeave(e);
             SelectedClosedButton = -1;
-            IsNexSelected  = false;
+            IsNextSelected = false;
             IsPrevSelected = false;
             if (IsNextEnabled)
             {
@@ -839,7 +839,7 @@ namespace privaVan
         }
 
         bool IsPrevSelected   = false;
-        bool IsNexSelected    = false;
+        bool IsNextSelected   = false;
         bool IsNextEnabled    = false;
         int width             = 100;
 
