@@ -7,15 +7,15 @@ namespace privaVan
     /// </summary>
     public interface PrivaVanPage
     {
-        /// <summary>
-        /// Dirty marks a page that has unsaved changes.
-        /// </summary>
         string Text { get; set; }
 
         object Data { get; set; }
 
         Color Color { get; set; }
 
+        /// <summary>
+        /// Dirty marks a page that has unsaved changes.
+        /// </summary>
         bool Dirty { get; set; }
     }
 }

@@ -1,23 +1,18 @@
 using System;
 using System.Drawing;
-using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using System.Resources;
 
 namespace privaVan
 {
     /// <summary>
-    /// Summary description for ctlAlderelTabs.
+    /// Tab strip whose tabs are drawn as trapezoid paths, with a close glyph per tab (never on
+    /// tab 0) and prev/next arrows at the right edge.
     /// </summary>
     public class ctlAlderelTabs : Control
     {
-        /// <summary>
-        /// Tab strip whose tabs are drawn as trapezoid paths, with a close glyph per tab (never on
-        /// tab 0) and prev/next arrows at the right edge.
-        /// </summary>
         private Image mCloseButtonNormal;
         private Image mCloseButtonHover;
         private Image mCloseButtonPressed;
@@ -61,7 +56,7 @@ namespace privaVan
                     SelectedIndex = 0;
                 }
 
-                return (PrivaVanPage)(mPages[SelectedIndex]);
+                return mPages[SelectedIndex];
             }
         }
 
