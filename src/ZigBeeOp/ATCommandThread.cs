@@ -54,7 +54,7 @@ namespace ZigBeeOp
         /// The next "\r"-ended line without its "\r", "" for a blank line. Throws
         /// ZBeePropertyException when no whole line arrives in time.
         /// </summary>
-        protected string ReadLine2()
+        protected string ReadLine()
         {
             DateTime stop = DateTime.Now.AddMilliseconds(mTimeOut);
             while (DateTime.Now < stop)
@@ -86,7 +86,7 @@ namespace ZigBeeOp
 
         protected void AssertReturnOK()
         {
-            if (ReadLine2() != "OK")
+            if (ReadLine() != "OK")
             {
                 throw new ZBeePropertyException();
             }

@@ -75,7 +75,7 @@ namespace ZigBeeOp
         public event LineStatusChangeHandler LineStatusChanged;
 
         // the event raised when there is any exception in the communication thread.
-        public event ExecptionHandler ExceptionRaised;
+        public event ExceptionHandler ExceptionRaised;
 
         ///Indicate the current link is connected or not
         public bool IsConnected
@@ -173,7 +173,7 @@ namespace ZigBeeOp
         private Thread mSendDataThread;
 
         //a structure record the time it sends/received the data
-        private TimeInfo mAutoSendMessage;
+        private TimeInfo mTimeInfo;
 
         // constructor
         public CommOpCore()
@@ -257,14 +257,14 @@ namespace ZigBeeOp
             {
                 // The arrival time of a single block serves as both the begin and the end of the
                 // last reception.
-                mAutoSendMessage.LastRecBegin = DateTime.Now;
-                mAutoSendMessage.LastRecBeginValid = true;
+                mTimeInfo.LastRecBegin = DateTime.Now;
+                mTimeInfo.LastRecBeginValid = true;
             }
             
             if (AutoSendStatus == emPlayStatus.running)
             {
-                mAutoSendMessage.LastRecEnd = DateTime.Now;
-                mAutoSendMessage.LastRecEndValid = true;
+                mTimeInfo.LastRecEnd = DateTime.Now;
+                mTimeInfo.LastRecEndValid = true;
             }
            
             if (AutoSendStatus == emPlayStatus.running)
@@ -406,8 +406,8 @@ namespace ZigBeeOp
 
                 DateTime current = DateTime.Now;
 
-                mAutoSendMessage.LastSendBegin = current;
-                mAutoSendMessage.LastSendBeginValid = true;
+                mTimeInfo.LastSendBegin = current;
+                mTimeInfo.LastSendBeginValid = true;
 
                 byte[] buffer = new byte[BLOCK_SIZE];
                 int offset = 0;
@@ -445,8 +445,8 @@ namespace ZigBeeOp
                 fs.Close();
 
                 current = DateTime.Now;
-                mAutoSendMessage.LastSendEnd = current;
-                mAutoSendMessage.LastSendEndValid = true;
+                mTimeInfo.LastSendEnd = current;
+                mTimeInfo.LastSendEndValid = true;
             }
             catch (Exception e)
             {
@@ -467,8 +467,8 @@ namespace ZigBeeOp
 
             try
             {
-                mAutoSendMessage.LastSendBegin = current;
-                mAutoSendMessage.LastSendBeginValid = true;
+                mTimeInfo.LastSendBegin = current;
+                mTimeInfo.LastSendBeginValid = true;
                 // Send one Kilobytes(one time)
                 int offset = 0;
                 int count = BLOCK_SIZE;
@@ -495,8 +495,8 @@ namespace ZigBeeOp
                 }
 
                 current = DateTime.Now;
-                mAutoSendMessage.LastSendEnd = current;
-                mAutoSendMessage.LastSendEndValid = true;
+                mTimeInfo.LastSendEnd = current;
+                mTimeInfo.LastSendEndValid = true;
             }
             catch (Exception e)
             {
@@ -614,7 +614,7 @@ namespace ZigBeeOp
                 AutoSendStatus = emPlayStatus.running; 
                 mActionQueue.Enqueue(emActionEventType.ActionBegin);
 
-                mAutoSendMessage.Start();
+                mTimeInfo.Start();
 
                 //Start a new thread to handle the auto-send feature
                 mAutoSendThread = new Thread(AutoSendProc);
@@ -688,7 +688,7 @@ namespace ZigBeeOp
         {
             msg.Current = DateTime.Now;
 
-            msg.TimeInfo = mAutoSendMessage;
+            msg.TimeInfo = mTimeInfo;
 
             if (mActionQueue.Count > 0)
             {

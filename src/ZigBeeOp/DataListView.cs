@@ -12,7 +12,7 @@ namespace ZigBeeOp
     public class DataListView
     {
         // Copied data list
-        protected static BaseList CopiedCommonDataItmes = new BaseList();
+        protected static BaseList CopiedCommonDataItems = new BaseList();
         /// <summary>
         /// Static, so a copy made in one view can be pasted into any other view of the same data
         /// type.
@@ -254,7 +254,7 @@ namespace ZigBeeOp
         public void Copy(Type type)
         {
             if (type == typeof(CommonData))
-                Copy(CopiedCommonDataItmes);
+                Copy(CopiedCommonDataItems);
 
             if (type == typeof(LinkData))
                 Copy(CopiedLinkDataItems);
@@ -276,7 +276,7 @@ namespace ZigBeeOp
         public void Paste(Type type)
         {
             if (type == typeof(CommonData))
-                Paste(CopiedCommonDataItmes);
+                Paste(CopiedCommonDataItems);
 
             if (type == typeof(LinkData))
                 Paste(CopiedLinkDataItems);
@@ -327,7 +327,7 @@ namespace ZigBeeOp
         {
             bool isEnable = false;
             if (type == typeof(CommonData))
-                isEnable = CopiedCommonDataItmes.GetItemCount() > 0;
+                isEnable = CopiedCommonDataItems.GetItemCount() > 0;
             else if (type == typeof(LinkData))
                 isEnable = CopiedLinkDataItems.GetItemCount() > 0;
             return isEnable;

@@ -3,5 +3,5 @@ namespace ZigBeeOp
     /// <summary>
     /// 出现异常后的委托
     /// </summary>
-	public delegate void ExecptionHandler(object sender, ExceptionEventArgs ex);
+	public delegate void ExceptionHandler(object sender, ExceptionEventArgs ex);
 }

@@ -39,7 +39,7 @@ namespace ZigBeeOp
                 int count = query.Split(new char[] { '\r' }, StringSplitOptions.RemoveEmptyEntries).Length;
                 for (int i = 0; i < count; i++)
                 {
-                    replies.Append(ReadLine2()).Append('\r');
+                    replies.Append(ReadLine()).Append('\r');
                 }
 
                 if (mXBee.ParseQueryResultAT(HelpFunction.GetISO8859Encoding().GetBytes(replies.ToString())) && OnStatusChange != null)

@@ -16,11 +16,11 @@ namespace ZigBeeOp
         //Raised when all the properties have been written
         public event EventHandler<XBeeUpdateArgs> OnStatusChange;
 
-        public PropertyWriterAPI(CommOpCore core, XBee xbee, bool writeToMemroy)
+        public PropertyWriterAPI(CommOpCore core, XBee xbee, bool writeToMemory)
         {
             mCore = core;
             mXBee = xbee;
-            mWriteToMemory = writeToMemroy;
+            mWriteToMemory = writeToMemory;
         }
 
         public override void Start()
@@ -34,16 +34,16 @@ namespace ZigBeeOp
             try
             {
                 //BD
-                string formatedData = ZigBeeHelpFunc.GetFormatedHexString(mXBee.Baudrate);
-                CommonData data = ZigBeeHelpFunc.GetATCommandData("BD", formatedData);
+                string formattedData = ZigBeeHelpFunc.GetFormattedHexString(mXBee.Baudrate);
+                CommonData data = ZigBeeHelpFunc.GetATCommandData("BD", formattedData);
                 mCore.SendDataSync(data);
                 // Replies to these writes are not read. Only the 100 ms pauses space the frames
                 // apart.
                 Thread.Sleep(100);
 
                 //ID
-                formatedData = ZigBeeHelpFunc.GetFormatedHexString(mXBee.PanID);
-                data = ZigBeeHelpFunc.GetATCommandData("ID", formatedData);
+                formattedData = ZigBeeHelpFunc.GetFormattedHexString(mXBee.PanID);
+                data = ZigBeeHelpFunc.GetATCommandData("ID", formattedData);
                 mCore.SendDataSync(data);
                 Thread.Sleep(100);
 
@@ -60,20 +60,20 @@ namespace ZigBeeOp
                 Thread.Sleep(100);
 
                 //DH
-                formatedData = ZigBeeHelpFunc.GetFormatedHexString(mXBee.DH);
-                data = ZigBeeHelpFunc.GetATCommandData("DH", formatedData);
+                formattedData = ZigBeeHelpFunc.GetFormattedHexString(mXBee.DH);
+                data = ZigBeeHelpFunc.GetATCommandData("DH", formattedData);
                 mCore.SendDataSync(data);
                 Thread.Sleep(100);
 
                 //DL
-                formatedData = ZigBeeHelpFunc.GetFormatedHexString(mXBee.DL);
-                data = ZigBeeHelpFunc.GetATCommandData("DL", formatedData);
+                formattedData = ZigBeeHelpFunc.GetFormattedHexString(mXBee.DL);
+                data = ZigBeeHelpFunc.GetATCommandData("DL", formattedData);
                 mCore.SendDataSync(data);
                 Thread.Sleep(100);
 
                 //MY
-                formatedData = ZigBeeHelpFunc.GetFormatedHexString(mXBee.MY);
-                data = ZigBeeHelpFunc.GetATCommandData("MY", formatedData);
+                formattedData = ZigBeeHelpFunc.GetFormattedHexString(mXBee.MY);
+                data = ZigBeeHelpFunc.GetATCommandData("MY", formattedData);
                 mCore.SendDataSync(data);
                 Thread.Sleep(100);
 

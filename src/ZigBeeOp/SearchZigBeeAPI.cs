@@ -102,11 +102,11 @@ namespace ZigBeeOp
                                     // Every other frame is consumed and dropped.
                                     if (infoRecv.Command == "ND" && infoRecv.Parameters.Length > 0)
                                     {
-                                        ZigBeeInfo ZigBeeInfo = GetZigBeeInfoFromBytes(infoRecv.Parameters);
-                                        if (ZigBeeInfo != null && ZigBeeInfo.IsValid())
+                                        ZigBeeInfo nodeInfo = GetZigBeeInfoFromBytes(infoRecv.Parameters);
+                                        if (nodeInfo != null && nodeInfo.IsValid())
                                         {
-                                            mList.Add(ZigBeeInfo);
-                                            UpdateStatus(ZigBeeInfo);
+                                            mList.Add(nodeInfo);
+                                            UpdateStatus(nodeInfo);
                                         }
                                     }
                                 }

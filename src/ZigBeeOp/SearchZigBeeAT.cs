@@ -40,7 +40,7 @@ namespace ZigBeeOp
             {
                 CommonData data = GetCommonDataFromString("ATMY", true);
                 mCore.SendDataSync(data);
-                info.MY = ReadLine2();
+                info.MY = ReadLine();
                 // An "ERROR" reply is replaced with "----" so the local entry is still listed.
                 if (info.MY == "ERROR")
                 {
@@ -49,19 +49,19 @@ namespace ZigBeeOp
 
                 data = GetCommonDataFromString("ATSH", true);
                 mCore.SendDataSync(data);
-                info.SH = ReadLine2();
+                info.SH = ReadLine();
 
                 data = GetCommonDataFromString("ATSL", true);
                 mCore.SendDataSync(data);
-                info.SL = ReadLine2();
+                info.SL = ReadLine();
 
                 data = GetCommonDataFromString("ATNI", true);
                 mCore.SendDataSync(data);
-                info.NI = ReadLine2();
+                info.NI = ReadLine();
 
                 data = GetCommonDataFromString("ATVR", true);
                 mCore.SendDataSync(data);
-                string vr = ReadLine2();
+                string vr = ReadLine();
                 info.DeviceType = ZigBeeFirmwareInfo.GetDeviceTypeByFirmwareVersion(vr);
 
                 // The parent address is queried only for types other than "C". "C" gets the fixed
@@ -70,7 +70,7 @@ namespace ZigBeeOp
                 {
                     data = GetCommonDataFromString("ATMP", true);
                     mCore.SendDataSync(data);
-                    info.ParentNetworkAddress = ReadLine2();
+                    info.ParentNetworkAddress = ReadLine();
                 }
                 else
                 {
@@ -185,7 +185,7 @@ namespace ZigBeeOp
             ZigBeeInfo info = null;
             try
             {
-                string line = ReadLine2();
+                string line = ReadLine();
 
                 if (line == "")
                 {
@@ -197,7 +197,7 @@ namespace ZigBeeOp
                 info = new ZigBeeInfo();
 
                 info.MY = line;
-                info.SH = ReadLine2();
+                info.SH = ReadLine();
                 // A 16-character reply carries both halves on one line and is split 8+8, e.g.
                 // "0011223344556677" gives "00112233" and "44556677".
                 if (info.SH.Length == 16)
@@ -208,11 +208,11 @@ namespace ZigBeeOp
                 }
                 else
                 {
-                    info.SL = ReadLine2();
+                    info.SL = ReadLine();
                 }
-                info.NI = ReadLine2();
-                info.ParentNetworkAddress = ReadLine2();
-                string deviceString = ReadLine2();
+                info.NI = ReadLine();
+                info.ParentNetworkAddress = ReadLine();
+                string deviceString = ReadLine();
                 // Codes other than "00", "01" and "02" leave DeviceType unset.
                 if (deviceString == "00")
                 {
@@ -226,12 +226,12 @@ namespace ZigBeeOp
                 {
                     info.DeviceType = "E";
                 }
-                info.Status = ReadLine2();
-                info.ProfileID = ReadLine2();
-                info.ManufacturerID = ReadLine2();
+                info.Status = ReadLine();
+                info.ProfileID = ReadLine();
+                info.ManufacturerID = ReadLine();
                 // The trailing line of each record is read and discarded to keep the next record
                 // aligned.
-                ReadLine2();
+                ReadLine();
             }
             catch (ZBeePropertyException)
             {

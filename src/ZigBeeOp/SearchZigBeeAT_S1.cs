@@ -25,7 +25,7 @@ namespace ZigBeeOp
             {
                 CommonData data = GetCommonDataFromString("ATMY", true);
                 mCore.SendDataSync(data);
-                info.MY = ReadLine2();
+                info.MY = ReadLine();
                 if (info.MY == "ERROR")
                 {
                     info.MY = "----";
@@ -33,15 +33,15 @@ namespace ZigBeeOp
 
                 data = GetCommonDataFromString("ATSH", true);
                 mCore.SendDataSync(data);
-                info.SH = ReadLine2();
+                info.SH = ReadLine();
 
                 data = GetCommonDataFromString("ATSL", true);
                 mCore.SendDataSync(data);
-                info.SL = ReadLine2();
+                info.SL = ReadLine();
 
                 data = GetCommonDataFromString("ATNI", true);
                 mCore.SendDataSync(data);
-                info.NI = ReadLine2();
+                info.NI = ReadLine();
             }
             catch
             {
@@ -57,7 +57,7 @@ namespace ZigBeeOp
             ZigBeeInfo info = null;
             try
             {
-                string line = ReadLine2();
+                string line = ReadLine();
 
                 if (line == "")
                 {
@@ -70,14 +70,14 @@ namespace ZigBeeOp
 
                 info.MY = line;
 
-                info.SH = ReadLine2();
-                info.SL = ReadLine2();
+                info.SH = ReadLine();
+                info.SL = ReadLine();
 
                 // Two lines of each node record are read and discarded so the reads stay aligned
                 // with the record layout.
-                ReadLine2();
-                info.NI = ReadLine2();
-                ReadLine2();
+                ReadLine();
+                info.NI = ReadLine();
+                ReadLine();
             }
             catch (ZBeePropertyException)
             {

@@ -21,7 +21,7 @@ namespace ZigBeeOp
 
         #endregion
 
-        private bool isNumberEntered;
+        private bool isNonNumberEntered;
 
         /// <summary>
         /// Holds the last value set or read; the getter always rebuilds it from the four boxes.
@@ -99,12 +99,12 @@ namespace ZigBeeOp
         /// </summary>
         private void txtIP1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            this.isNumberEntered = false;
+            this.isNonNumberEntered = false;
             if ((int)e.KeyCode < 48 || (int)e.KeyCode > 57)
             {
                 if ((int)e.KeyCode < 96 || (int)e.KeyCode > 105)
                 {
-                    if (e.KeyCode != System.Windows.Forms.Keys.Back) this.isNumberEntered = true;
+                    if (e.KeyCode != System.Windows.Forms.Keys.Back) this.isNonNumberEntered = true;
                 }
             }
         }
@@ -112,7 +112,7 @@ namespace ZigBeeOp
         {
             // '.' is itself suppressed by the flag but still moves focus below, when the caret is
             // at the end of a non-empty box.
-            if (this.isNumberEntered) e.Handled = true;
+            if (this.isNonNumberEntered) e.Handled = true;
 
             if (e.KeyChar == '.' && this.txtIP1.SelectionLength == 0 && this.txtIP1.SelectionStart == this.txtIP1.TextLength && this.txtIP1.TextLength > 0)
             {
@@ -121,7 +121,7 @@ namespace ZigBeeOp
         }
         private void txtIP2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (this.isNumberEntered) e.Handled = true;
+            if (this.isNonNumberEntered) e.Handled = true;
 
             if (e.KeyChar == '.' && this.txtIP2.SelectionLength == 0 && this.txtIP2.SelectionStart == this.txtIP2.TextLength && this.txtIP2.TextLength > 0)
             {
@@ -130,7 +130,7 @@ namespace ZigBeeOp
         }
         private void txtIP3_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (this.isNumberEntered) e.Handled = true;
+            if (this.isNonNumberEntered) e.Handled = true;
 
             if (e.KeyChar == '.' && this.txtIP3.SelectionLength == 0 && this.txtIP3.SelectionStart == this.txtIP3.TextLength && this.txtIP3.TextLength > 0)
             {
@@ -139,7 +139,7 @@ namespace ZigBeeOp
         }
         private void txtIP4_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (this.isNumberEntered) e.Handled = true;
+            if (this.isNonNumberEntered) e.Handled = true;
         }
 
 

@@ -1620,7 +1620,7 @@ namespace ZigBeeOp
 					lbChecksum.Value = checkSum;
 				}
 
-				UpdateSelctedInfo();
+				UpdateSelectedInfo();
 			}
 
 			// Setting the index raises cmbFormat_SelectedIndexChanged, which reparses txtDec in
@@ -1633,7 +1633,7 @@ namespace ZigBeeOp
 		/// into bytes with the same format and line-ending string as the whole data, so the two
 		/// sets of figures are comparable.
 		/// </summary>
-		private void UpdateSelctedInfo()
+		private void UpdateSelectedInfo()
 		{
 			string strSel = txtData.SelectedText;
 			ZigBeeOp.Data.CommonData data = new ZigBeeOp.Data.CommonData();
@@ -1652,7 +1652,7 @@ namespace ZigBeeOp
 		{
 			if (this.Data != null)
 			{
-				UpdateSelctedInfo();
+				UpdateSelectedInfo();
 			}
 		}
 

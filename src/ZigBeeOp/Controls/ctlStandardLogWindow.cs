@@ -139,13 +139,13 @@ namespace ZigBeeOp.Controls
             // the UI thread without waiting, so appends from one thread keep their order.
             if (this.txtDisplay.InvokeRequired)
             {
-                _SafeSetTextCall d = new _SafeSetTextCall(SaftSetText3);
+                _SafeSetTextCall d = new _SafeSetTextCall(SetText);
 
                 this.BeginInvoke(d, new object[] { data,isSendData });
             }
             else
             {
-               this.SaftSetText3(data,isSendData);
+               this.SetText(data,isSendData);
             }
         }
 
@@ -153,7 +153,7 @@ namespace ZigBeeOp.Controls
 
 
 
-        private void SaftSetText3(Byte[] data,bool isSendData)
+        private void SetText(Byte[] data,bool isSendData)
         {
             // Filtering applies only when the view format is Text. If every byte is filtered out,
             // nothing is appended or logged.

@@ -38,8 +38,8 @@ namespace ZigBeeOp.Controls
             get
             {
                 ZigBeeAddress address = new ZigBeeAddress();
-                address.Addr64Bits = GetBytes(txt64.Text, ZigBeeAddress.LenthOfAddr64Bits);
-                address.Addr16Bits = GetBytes(txt16.Text, ZigBeeAddress.LenthOfAddr16Bits);
+                address.Addr64Bits = GetBytes(txt64.Text, ZigBeeAddress.LengthOfAddr64Bits);
+                address.Addr16Bits = GetBytes(txt16.Text, ZigBeeAddress.LengthOfAddr16Bits);
                 return address;
             }
             set

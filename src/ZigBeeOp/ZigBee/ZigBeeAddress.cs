@@ -9,8 +9,8 @@ namespace ZigBeeOp.ZigBee
     /// </summary>
     public class ZigBeeAddress
     {
-        public const int LenthOfAddr16Bits = 2;
-        public const int LenthOfAddr64Bits = 8;
+        public const int LengthOfAddr16Bits = 2;
+        public const int LengthOfAddr64Bits = 8;
         /// <summary>
         /// Defaults to the broadcast 64-bit address and to FFFE, meaning the 16-bit address is
         /// unknown.

@@ -61,10 +61,10 @@ namespace ZigBeeOp.ZigBee
         public static byte[] GetInvalidData(ArrayList list)
         {
             byte[] b = null;
-            byte boundry = 0x7E; // 識別碼
+            byte boundary = 0x7E; // 識別碼
             // IndexOf compares boxed values, so the list must hold boxed bytes for the match to
             // work.
-            int index = list.IndexOf(boundry);
+            int index = list.IndexOf(boundary);
             if (index == -1)
             {
                 b = (byte[])list.ToArray(typeof(byte));
@@ -97,7 +97,7 @@ namespace ZigBeeOp.ZigBee
             d.ApiData = AT.ApiData;
             return d.CommonData;
         }
-        public static string GetFormatedHexString(XBee.emBaudrate baudrate)
+        public static string GetFormattedHexString(XBee.emBaudrate baudrate)
         {
             return string.Format("{0:X2}", (int)baudrate);
         }
@@ -112,7 +112,7 @@ namespace ZigBeeOp.ZigBee
             com.Content = CommonData.GetBytesFromTextString(str, "\r");
             return com.GetHexString();
         }
-        public static string GetFormatedHexString(string hex)
+        public static string GetFormattedHexString(string hex)
         {
             Byte[] byteHex = null;
             // Picks the integer width from the string length; a string longer than 16 characters

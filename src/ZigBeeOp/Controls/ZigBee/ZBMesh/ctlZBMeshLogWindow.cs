@@ -57,16 +57,16 @@ namespace ZigBeeOp.Controls.ZigBee.ZBMesh
             {
                 // The display is updated only on the UI thread; calls from other threads are
                 // queued with BeginInvoke, so the caller does not wait for the text to be shown.
-                _SafeSetTextCall x = new _SafeSetTextCall(SaftSetText3);
+                _SafeSetTextCall x = new _SafeSetTextCall(SetText);
                 this.BeginInvoke(x, new object[] { data, isSendData });
             }
             else
             {
-                SaftSetText3(data, isSendData);
+                SetText(data, isSendData);
             }
         }
 
-        private void SaftSetText3(byte[] data, bool isSendData)
+        private void SetText(byte[] data, bool isSendData)
         {
             string str = string.Empty;
             Color textColor = mConfig.LogWindowOptions.ColorForSentText;
@@ -163,21 +163,21 @@ namespace ZigBeeOp.Controls.ZigBee.ZBMesh
             // Received bytes pile up across calls in mUnParsedReceivedData, so a frame split over
             // several reads is decoded once its last byte arrives. Anything still incomplete stays
             // queued for the next call.
-            byte[] temp = ZigBeeHelpFunc.GetInvalidData(mUnParsedReceivedData);
-            if (temp != null)
+            byte[] parseData = ZigBeeHelpFunc.GetInvalidData(mUnParsedReceivedData);
+            if (parseData != null)
             {
-                APIDataParser p = new APIDataParser(temp);
+                APIDataParser p = new APIDataParser(parseData);
                 str = p.GetDetailInfo(mConfig.ViewStatus.ViewFormat);
                 builder.AppendLine();
                 builder.AppendLine(str);
                 mIsNewLine = true;
             }
-            temp = ZigBeeHelpFunc.GetValidData(mUnParsedReceivedData);
-            if (temp != null)
+            parseData = ZigBeeHelpFunc.GetValidData(mUnParsedReceivedData);
+            if (parseData != null)
             {
-                while (temp != null)
+                while (parseData != null)
                 {
-                    APIDataParser p = new APIDataParser(temp);
+                    APIDataParser p = new APIDataParser(parseData);
                     if (p.Valid)
                     {
                         str = p.GetDetailInfo(mConfig.ViewStatus.ViewFormat);
@@ -185,7 +185,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZBMesh
                         builder.AppendLine(str);
                         mIsNewLine = true;
                     }
-                    temp = ZigBeeHelpFunc.GetValidData(mUnParsedReceivedData);
+                    parseData = ZigBeeHelpFunc.GetValidData(mUnParsedReceivedData);
                 }
             }
             else
@@ -226,22 +226,22 @@ namespace ZigBeeOp.Controls.ZigBee.ZBMesh
             builder.AppendLine(str);
 
             //打印解析好的数据
-            ArrayList temp1 = new ArrayList(data);
-            byte[] temp2 = ZigBeeHelpFunc.GetInvalidData(temp1);
-            if (temp2 != null)
+            ArrayList tempData = new ArrayList(data);
+            byte[] parseData = ZigBeeHelpFunc.GetInvalidData(tempData);
+            if (parseData != null)
             {
-                APIDataParser p = new APIDataParser(temp2);
+                APIDataParser p = new APIDataParser(parseData);
                 str = p.GetDetailInfo(mConfig.ViewStatus.ViewFormat);
                 builder.AppendLine();
                 builder.AppendLine(str);
                 mIsNewLine = true;
             }
-            temp2 = ZigBeeHelpFunc.GetValidData(temp1);
-            if (temp2 != null)
+            parseData = ZigBeeHelpFunc.GetValidData(tempData);
+            if (parseData != null)
             {
-                while (temp2 != null)
+                while (parseData != null)
                 {
-                    APIDataParser p = new APIDataParser(temp2);
+                    APIDataParser p = new APIDataParser(parseData);
                     if (p.Valid)
                     {
                         str = p.GetDetailInfo(mConfig.ViewStatus.ViewFormat);
@@ -249,14 +249,14 @@ namespace ZigBeeOp.Controls.ZigBee.ZBMesh
                         builder.AppendLine(str);
                         mIsNewLine = true;
                     }
-                    temp2 = ZigBeeHelpFunc.GetValidData(temp1);
+                    parseData = ZigBeeHelpFunc.GetValidData(tempData);
                 }
             }
             // Bytes left after all complete frames are still passed to the parser and shown, since
             // nothing carries over to a later send.
-            if (temp1.Count > 0)
+            if (tempData.Count > 0)
             {
-                APIDataParser p = new APIDataParser((byte[])temp1.ToArray(typeof(byte)));
+                APIDataParser p = new APIDataParser((byte[])tempData.ToArray(typeof(byte)));
                 str = p.GetDetailInfo(mConfig.ViewStatus.ViewFormat);
                 builder.AppendLine(str);
                 mIsNewLine = true;

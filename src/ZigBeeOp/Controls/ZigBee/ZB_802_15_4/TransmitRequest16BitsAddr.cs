@@ -27,9 +27,9 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
         }
 
         /// <summary>
-        /// broadcase_radius is accepted but never stored in this frame.
+        /// broadcast_radius is accepted but never stored in this frame.
         /// </summary>
-        public TransmitRequest16BitsAddr(byte[] data, byte frameId, ZigBeeAddress addr, byte broadcase_radius, byte options)
+        public TransmitRequest16BitsAddr(byte[] data, byte frameId, ZigBeeAddress addr, byte broadcast_radius, byte options)
         {
             RFData = new byte[data.Length];
             Array.Copy(data, RFData, data.Length);
@@ -51,14 +51,14 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                 [4]*			Options ( 0x00 )
                 [5-(n+5)]* 		RF Data
                 */
-                byte[] data = new byte[RFData.Length + 2 + ZigBeeAddress.LenthOfAddr16Bits + 1];
+                byte[] data = new byte[RFData.Length + 2 + ZigBeeAddress.LengthOfAddr16Bits + 1];
                 // Size is payload + 2 + 2 + 1; for example, 5 payload bytes give 10 bytes, with
                 // the payload starting at offset 5.
                 data[0] = ApiId;
                 data[1] = FrameID;
-                Array.Copy(Address.Addr16Bits, 0, data, 2, ZigBeeAddress.LenthOfAddr16Bits);
-                data[2 + ZigBeeAddress.LenthOfAddr16Bits] = Options;
-                Array.Copy(RFData, 0, data, 2 + ZigBeeAddress.LenthOfAddr16Bits + 1, RFData.Length);
+                Array.Copy(Address.Addr16Bits, 0, data, 2, ZigBeeAddress.LengthOfAddr16Bits);
+                data[2 + ZigBeeAddress.LengthOfAddr16Bits] = Options;
+                Array.Copy(RFData, 0, data, 2 + ZigBeeAddress.LengthOfAddr16Bits + 1, RFData.Length);
                 return data;
             }
         }

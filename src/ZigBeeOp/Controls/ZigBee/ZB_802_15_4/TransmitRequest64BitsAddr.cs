@@ -35,9 +35,9 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
         /// <param name="data">Data to send.</param>
         /// <param name="frameId">The frame identification.</param>
         /// <param name="addr">The zigbee address.</param>
-        /// <param name="broadcase_radius">The broadcast radius.</param>
+        /// <param name="broadcast_radius">The broadcast radius.</param>
         /// <param name="options">The options bit field.</param>
-        public TransmitRequest64BitsAddr(byte[] data, byte frameId, ZigBeeAddress addr, byte broadcase_radius, byte options)
+        public TransmitRequest64BitsAddr(byte[] data, byte frameId, ZigBeeAddress addr, byte broadcast_radius, byte options)
         {
             RFData = new byte[data.Length];
             Array.Copy(data, RFData, data.Length);
@@ -61,16 +61,16 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                 [10]*			Options ( 0x00 )
                 [11-(n+11)]*	RF Data
                 */
-                byte[] data = new byte[RFData.Length + 2 + ZigBeeAddress.LenthOfAddr64Bits + 1];
+                byte[] data = new byte[RFData.Length + 2 + ZigBeeAddress.LengthOfAddr64Bits + 1];
                 // Length is payload + 2 (ID and frame ID) + 8 address bytes + 1 option byte when
                 // the 64-bit length is 8; for example, 5 payload bytes give a 16-byte array.
                 data[0] = ApiId;
                 data[1] = FrameID;
-                Array.Copy(Address.Addr64Bits, 0, data, 2, ZigBeeAddress.LenthOfAddr64Bits);
+                Array.Copy(Address.Addr64Bits, 0, data, 2, ZigBeeAddress.LengthOfAddr64Bits);
                 // The options byte sits right after the address, at offset 10 when the address is
                 // 8 bytes.
-                data[2 + ZigBeeAddress.LenthOfAddr64Bits] = Options;
-                Array.Copy(RFData, 0, data, 2 + ZigBeeAddress.LenthOfAddr64Bits + 1, RFData.Length);
+                data[2 + ZigBeeAddress.LengthOfAddr64Bits] = Options;
+                Array.Copy(RFData, 0, data, 2 + ZigBeeAddress.LengthOfAddr64Bits + 1, RFData.Length);
                 return data;
             }
         }

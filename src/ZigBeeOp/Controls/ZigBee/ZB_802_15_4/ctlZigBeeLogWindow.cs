@@ -89,16 +89,16 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 		{
 			if(txtDisplay.InvokeRequired)
 			{
-                _SafeSetTextCall d = new _SafeSetTextCall(SaftSetText3);
+                _SafeSetTextCall d = new _SafeSetTextCall(SetText);
                 this.BeginInvoke(d, new object[] { data, isSendData});
 			}  
 			else
             {
-                SaftSetText3(data, isSendData);
+                SetText(data, isSendData);
 			}
 		}
 
-        private void SaftSetText3(byte[] data,bool isSendData)
+        private void SetText(byte[] data,bool isSendData)
         {
             string strInfo = string.Empty;
             Color color = mConfig.LogWindowOptions.ColorForSentText;

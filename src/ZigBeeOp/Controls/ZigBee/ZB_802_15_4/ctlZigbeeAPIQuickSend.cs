@@ -133,7 +133,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
             // Setting the index raises cboType_SelectedIndexChanged, which already switches mode;
             // the explicit call keeps the layout right when the index was already 0.
             cmboType.SelectedIndex = 0;
-            SwitchToATCommondMode();
+            SwitchToATCommandMode();
             
             numFrameID.Value = data[1];
 
@@ -154,8 +154,8 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
         private CommonData GetATCommandData()
         {
             ApiFrame frm = new ApiFrame();
-            ATCommandData atcmboType = new ATCommandData(txtCommand.Text, txtPara.Text, (byte)numFrameID.Value);
-            frm.ApiData = atcmboType.ApiData;
+            ATCommandData atcmd = new ATCommandData(txtCommand.Text, txtPara.Text, (byte)numFrameID.Value);
+            frm.ApiData = atcmd.ApiData;
 
             return frm.CommonData;
         }
@@ -184,7 +184,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
             }
 
             cmboType.SelectedIndex = 1;
-            SwitchToATCommondMode();
+            SwitchToATCommandMode();
             numFrameID.Value = data[1];
 
             txtCommand.Text = (Convert.ToChar(data[2]) + "" + Convert.ToChar(data[3]));
@@ -199,8 +199,8 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
         private CommonData GetATCommandQueryParameterValueData()
         {
             ApiFrame frm = new ApiFrame();
-            ATCommandQueueParameterValueData atcmboType = new ATCommandQueueParameterValueData(txtCommand.Text, txtPara.Text, (byte)numFrameID.Value);
-            frm.ApiData = atcmboType.ApiData;
+            ATCommandQueueParameterValueData atcmd = new ATCommandQueueParameterValueData(txtCommand.Text, txtPara.Text, (byte)numFrameID.Value);
+            frm.ApiData = atcmd.ApiData;
 
             return frm.CommonData;
 
@@ -239,12 +239,12 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
         {
             ApiFrame frm = new ApiFrame();
 
-            TransmitRequest64BitsAddr txatcmboType = new TransmitRequest64BitsAddr(GetInstanceData(), (byte)numFrameID.Value);
+            TransmitRequest64BitsAddr txRequest = new TransmitRequest64BitsAddr(GetInstanceData(), (byte)numFrameID.Value);
 
-            txatcmboType.Address = ctlZigBeeAddress1.Address;
-            txatcmboType.Options = (byte)numOption.Value;
+            txRequest.Address = ctlZigBeeAddress1.Address;
+            txRequest.Options = (byte)numOption.Value;
 
-            frm.ApiData = txatcmboType.ApiData;
+            frm.ApiData = txRequest.ApiData;
 
             return frm.CommonData;
         }
@@ -281,12 +281,12 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
         {
             ApiFrame frm = new ApiFrame();
 
-            TransmitRequest16BitsAddr txatcmboType = new TransmitRequest16BitsAddr(GetInstanceData(), (byte)numFrameID.Value);
+            TransmitRequest16BitsAddr txRequest = new TransmitRequest16BitsAddr(GetInstanceData(), (byte)numFrameID.Value);
 
-            txatcmboType.Address = ctlZigBeeAddress1.Address;
-            txatcmboType.Options = (byte)numOption.Value;
+            txRequest.Address = ctlZigBeeAddress1.Address;
+            txRequest.Options = (byte)numOption.Value;
 
-            frm.ApiData = txatcmboType.ApiData;
+            frm.ApiData = txRequest.ApiData;
 
             return frm.CommonData;
         }
@@ -411,7 +411,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
             { 
                 case emApiFrameType.ATCommand:
                 case emApiFrameType.ATCommandQueueParameterValue:
-                    SwitchToATCommondMode();
+                    SwitchToATCommandMode();
                     break;
                 case emApiFrameType.TransmitRequest64BitsAddr:
                 case emApiFrameType.TransmitRequest16BitsAddr:
@@ -422,7 +422,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                     break;
             }
         }
-        private void SwitchToATCommondMode()
+        private void SwitchToATCommandMode()
         {
             txtCommand.Enabled = true;
             numOption.Enabled = false;
