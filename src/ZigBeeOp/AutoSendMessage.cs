@@ -7,13 +7,11 @@ namespace ZigBeeOp
 {
     /// <summary>
     /// 自动发送的消息
+    /// One pass's message to the rules. It is a class, so what one rule's event clears is seen
+    /// by the rules after it in the same pass.
     /// </summary>
     public class AutoSendMessage
     {
-        /// <summary>
-        /// One pass's message to the rules. It is a class, so what one rule's event clears is seen
-        /// by the rules after it in the same pass.
-        /// </summary>
         public bool IsPaused;
         public DateTime Current;
         public emActionEventType Action;

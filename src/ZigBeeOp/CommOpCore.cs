@@ -364,21 +364,21 @@ namespace ZigBeeOp
 
                     if (data.DTREnable != System.Windows.Forms.CheckState.Indeterminate)
                     {
-                        mCommLayer.SetDtr(data.DTREnable == CheckState.Checked ? true : false);
-                        sb.AppendFormat("DTR Enabled = {0}  ", data.DTREnable == CheckState.Checked ? true : false);
+                        mCommLayer.SetDtr(data.DTREnable == CheckState.Checked);
+                        sb.AppendFormat("DTR Enabled = {0}  ", data.DTREnable == CheckState.Checked);
                     }
 
                     if (data.RTSEnable != System.Windows.Forms.CheckState.Indeterminate)
                     {
-                        mCommLayer.SetRts(data.RTSEnable == CheckState.Checked ? true : false);
-                        sb.AppendFormat("RTS Enabled = {0}  ", data.RTSEnable == CheckState.Checked ? true : false);
+                        mCommLayer.SetRts(data.RTSEnable == CheckState.Checked);
+                        sb.AppendFormat("RTS Enabled = {0}  ", data.RTSEnable == CheckState.Checked);
                     }
 
 
                     if (data.BreakStatus != System.Windows.Forms.CheckState.Indeterminate)
                     {
-                        mCommLayer.SetBreakStatus(data.BreakStatus == CheckState.Checked ? true : false);
-                        sb.AppendFormat("Break Status = {0}", data.BreakStatus == CheckState.Checked ? true : false);
+                        mCommLayer.SetBreakStatus(data.BreakStatus == CheckState.Checked);
+                        sb.AppendFormat("Break Status = {0}", data.BreakStatus == CheckState.Checked);
                     }
 
                     string lineInfo = sb.ToString();
@@ -702,7 +702,7 @@ namespace ZigBeeOp
 
                 if (mAutoSendRecvQueue.Count > 0)
                 {
-                    msg.HasReceiveData = msg.IsPaused ? false : true;
+                    msg.HasReceiveData = !msg.IsPaused;
                     msg.data = new CommonData();
                     msg.data.Content = (byte[])mAutoSendRecvQueue.Dequeue();
                 }

@@ -204,9 +204,8 @@ namespace ZigBeeOp
 
                 reader.Close();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string str = string.Format("\n -------Load from XML File {0} Exception-------\n{1}", filename, ex.ToString());
                 return false;
             }
             return OK;
@@ -214,9 +213,7 @@ namespace ZigBeeOp
 
         public bool Load()
         {
-            string str = HelpFunction.GetDefaultConfigFilePath();
-            
-            return Load(str);
+            return Load(HelpFunction.GetDefaultConfigFilePath());
         }
 
         public bool Save(XmlWriter writer)
@@ -268,9 +265,8 @@ namespace ZigBeeOp
                 // already written.
                 SaveZigbeeDB();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string str = string.Format("\n -------Save to XML File {0} Exception-------\n{1}", filename, ex.ToString());
                 OK = false;
             }
 
@@ -279,9 +275,7 @@ namespace ZigBeeOp
 
         public bool Save()
         {
-            string str = HelpFunction.GetDefaultConfigFilePath();
-
-            return Save(str);
+            return Save(HelpFunction.GetDefaultConfigFilePath());
         }
 
         public void ReloadZigbeeDB()

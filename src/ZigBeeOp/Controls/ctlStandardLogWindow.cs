@@ -248,8 +248,7 @@ namespace ZigBeeOp.Controls
                     viewString.AppendFormat("({0})", timeStr);
                 }
 
-                timeStr = CommonData.GetViewString(data, mConfig.ViewStatus.ViewFormat);
-                viewString.Append(timeStr);
+                viewString.Append(CommonData.GetViewString(data, mConfig.ViewStatus.ViewFormat));
 
                 
             }
@@ -278,8 +277,7 @@ namespace ZigBeeOp.Controls
                     }     
                 }
 
-                timeStr = CommonData.GetViewString(data, mConfig.ViewStatus.ViewFormat);
-                viewString.Append(timeStr);
+                viewString.Append(CommonData.GetViewString(data, mConfig.ViewStatus.ViewFormat));
 
               
 
@@ -329,8 +327,7 @@ namespace ZigBeeOp.Controls
                 viewString.Append("(" + timeStr + ") ");
             }
 
-            timeStr = CommonData.GetViewString(data, mConfig.ViewStatus.ViewFormat);
-            viewString.AppendLine(timeStr);
+            viewString.AppendLine(CommonData.GetViewString(data, mConfig.ViewStatus.ViewFormat));
 
             mIsNewLine = true;
 
@@ -399,7 +396,7 @@ namespace ZigBeeOp.Controls
         {
             get
             {
-                return this.groupBox1.Text;;
+                return this.groupBox1.Text;
             }
             set
             {

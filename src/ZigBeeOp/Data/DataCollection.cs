@@ -23,7 +23,7 @@ namespace ZigBeeOp.Data
 			time = DateTime.Now;
 			// time holds the moment the data becomes due, Delay milliseconds after construction;
 			// for example Delay 500 gives now plus half a second.
-			time = time.AddMilliseconds((double)Delay);
+			time = time.AddMilliseconds(Delay);
 		}
 
 		public ST_SendData(ST_SendData send)
@@ -442,9 +442,8 @@ namespace ZigBeeOp.Data
 				}
 				bSuccess = true;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				string strLog = string.Format("\n -------Load from Text File {0} Exception-------\n{1}", fileName, ex.ToString());
 				bSuccess = false;
 			}
 			return bSuccess;
@@ -489,9 +488,8 @@ namespace ZigBeeOp.Data
 					reader.Close();
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				string.Format("\n -------Load from XML File {0} Exception-------\n{1}", fileName, ex.ToString());
 				return false;
 			}
 			return true;
@@ -514,7 +512,6 @@ namespace ZigBeeOp.Data
 
 		public bool SaveToFile(string fileName)
 		{
-			string ext = Path.GetExtension(fileName).ToLower();
 			// Saving always writes XML, whatever the extension.
 			return SaveToXmlFile(fileName);
 		}
@@ -543,9 +540,8 @@ namespace ZigBeeOp.Data
 					sw.Close();
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				string strLog = string.Format("\n -------save to Text File {0} Exception-------\n{1}", fileName, ex.ToString());
 				return false;
 			}
 			return true;
@@ -574,9 +570,8 @@ namespace ZigBeeOp.Data
 					writer.Close();
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				string.Format("\n -------Save to XML File {0} Exception-------\n{1}", fileName, ex.ToString());
 				return false;
 			}
 			return true;
@@ -1305,7 +1300,6 @@ namespace ZigBeeOp.Data
 
 		public override string GetStatusString()
 		{
-			string str = string.Empty;
 			StringBuilder stb = new StringBuilder();
 			stb.Append(LinkName);
 			stb.Append(" | ");

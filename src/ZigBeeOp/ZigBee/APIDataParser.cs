@@ -305,9 +305,9 @@ namespace ZigBeeOp.ZigBee
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("AT Command");
-            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}",(byte)data[1]));
+            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}",data[1]));
             // The two command bytes are printed as single characters, not as hex.
-            sb.AppendLine(String.Format("Command: {0}{1}", (char)Convert.ToChar(data[2]), (char)Convert.ToChar(data[3])));            
+            sb.AppendLine(String.Format("Command: {0}{1}", Convert.ToChar(data[2]), Convert.ToChar(data[3])));            
             CommonData cmData = new CommonData();
             cmData.Content = new byte[data.Length - 4];
             Array.Copy(data, 4, cmData.Content, 0, data.Length - 4);
@@ -330,8 +330,8 @@ namespace ZigBeeOp.ZigBee
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("AT Command Queue Parameter Value");
-            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", (byte)data[1]));
-            sb.AppendLine(String.Format("Command: {0}{1}", (char)Convert.ToChar(data[2]), (char)Convert.ToChar(data[3])));
+            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", data[1]));
+            sb.AppendLine(String.Format("Command: {0}{1}", Convert.ToChar(data[2]), Convert.ToChar(data[3])));
             CommonData cmData = new CommonData();
             // Everything after the two command characters is treated as the parameter value.
             cmData.Content = new byte[data.Length - 4];
@@ -381,11 +381,11 @@ namespace ZigBeeOp.ZigBee
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("Transmit Request 64 Bits Address");
-            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", (byte)data[1]));
+            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", data[1]));
             ZigBeeAddress addr = new ZigBeeAddress();
             Array.Copy(data, 2, addr.Addr64Bits, 0, 8);
             sb.AppendLine(String.Format("Address: {0}", addr.Get64BitsAddressShowString()));
-            sb.AppendLine(String.Format("Options: 0x{0:X2}", (byte)data[10]));
+            sb.AppendLine(String.Format("Options: 0x{0:X2}", data[10]));
             CommonData cmData = new CommonData();
             cmData.Content = new byte[data.Length - 11];
             Array.Copy(data, 11, cmData.Content, 0, data.Length - 11);
@@ -411,11 +411,11 @@ namespace ZigBeeOp.ZigBee
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("Transmit Request 16 Bits Address");
-            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", (byte)data[1]));
+            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", data[1]));
             ZigBeeAddress addr = new ZigBeeAddress();
             Array.Copy(data, 2, addr.Addr16Bits, 0, 2);
             sb.AppendLine(String.Format("Address: {0}", addr.Get16BitsAddressShowString()));
-            sb.AppendLine(String.Format("Options: 0x{0:X2}", (byte)data[4]));
+            sb.AppendLine(String.Format("Options: 0x{0:X2}", data[4]));
             CommonData cmData = new CommonData();
             cmData.Content = new byte[data.Length - 5];
             Array.Copy(data, 5, cmData.Content, 0, data.Length - 5);
@@ -441,14 +441,14 @@ namespace ZigBeeOp.ZigBee
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("ZigBee Transmit Request");
-            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", (byte)data[1]));
+            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", data[1]));
             ZigBeeAddress addr = new ZigBeeAddress();
             Array.Copy(data, 2, addr.Addr64Bits, 0, 8);
             Array.Copy(data, 10, addr.Addr16Bits, 0, 2);
             sb.AppendLine(String.Format("64Bits Destination Address: {0}", addr.Get64BitsAddressShowString()));
             sb.AppendLine(String.Format("16Bits Destination Network Address: {0}", addr.Get16BitsAddressShowString()));
-            sb.AppendLine(String.Format("Broadcast Radius: 0x{0:X2}", (byte)data[12]));
-            sb.AppendLine(String.Format("Options: 0x{0:X2}", (byte)data[13]));
+            sb.AppendLine(String.Format("Broadcast Radius: 0x{0:X2}", data[12]));
+            sb.AppendLine(String.Format("Options: 0x{0:X2}", data[13]));
             CommonData cmData = new CommonData();
             cmData.Content = new byte[data.Length - 14];
             Array.Copy(data, 14, cmData.Content, 0, data.Length - 14);
@@ -631,7 +631,7 @@ namespace ZigBeeOp.ZigBee
             Array.Copy(data, 9, addr.Addr16Bits, 0, 2);
             sb.AppendLine(String.Format("64 Bits Address: {0}", addr.Get64BitsAddressShowString()));
             sb.AppendLine(String.Format("16 Bits Network Address: {0}", addr.Get16BitsAddressShowString()));
-            sb.AppendLine(String.Format("Options: 0x{0:X2}", (byte)data[11]));
+            sb.AppendLine(String.Format("Options: 0x{0:X2}", data[11]));
             // The two option bits are tested separately, so a packet can be reported as both
             // acknowledged and broadcast.
             if ((data[11] & 0x01) > 0)
@@ -667,8 +667,8 @@ namespace ZigBeeOp.ZigBee
             ZigBeeAddress addr = new ZigBeeAddress();
             Array.Copy(data, 1, addr.Addr64Bits, 0, 8);
             sb.AppendLine(String.Format("Address: {0}", addr.Get64BitsAddressShowString()));
-            sb.AppendLine(String.Format("RSSI(0dBm) 0x{0:X2}", (byte)data[9]));
-            sb.AppendLine(String.Format("Options: 0x{0:X2}", (byte)data[10]));
+            sb.AppendLine(String.Format("RSSI(0dBm) 0x{0:X2}", data[9]));
+            sb.AppendLine(String.Format("Options: 0x{0:X2}", data[10]));
 
             CommonData cmData = new CommonData();
             cmData.Content = new byte[data.Length - 11];
@@ -697,8 +697,8 @@ namespace ZigBeeOp.ZigBee
             ZigBeeAddress addr = new ZigBeeAddress();
             Array.Copy(data, 1, addr.Addr16Bits, 0, 2);
             sb.AppendLine(String.Format("Address: {0}", addr.Get16BitsAddressShowString()));
-            sb.AppendLine(String.Format("RSSI(0dBm) 0x{0:X2}", (byte)data[3]));
-            sb.AppendLine(String.Format("Options: 0x{0:X2}", (byte)data[4]));
+            sb.AppendLine(String.Format("RSSI(0dBm) 0x{0:X2}", data[3]));
+            sb.AppendLine(String.Format("Options: 0x{0:X2}", data[4]));
 
             CommonData cmData = new CommonData();
             cmData.Content = new byte[data.Length - 5];
@@ -729,9 +729,9 @@ namespace ZigBeeOp.ZigBee
             ZigBeeAddress addr = new ZigBeeAddress();
             Array.Copy(data, 1, addr.Addr16Bits, 0, 2);
             sb.AppendLine(String.Format("Address: {0}", addr.Get16BitsAddressShowString()));
-            sb.AppendLine(String.Format("RSSI(0dBm) 0x{0:X2}", (byte)data[3]));
-            sb.AppendLine(String.Format("Options: 0x{0:X2}", (byte)data[4]));
-            sb.AppendLine(String.Format("Total Number of Samples: 0x{0:X2}", (byte)data[5]));
+            sb.AppendLine(String.Format("RSSI(0dBm) 0x{0:X2}", data[3]));
+            sb.AppendLine(String.Format("Options: 0x{0:X2}", data[4]));
+            sb.AppendLine(String.Format("Total Number of Samples: 0x{0:X2}", data[5]));
 
             sb.AppendLine(String.Format("Channel Indicator: "));
             bool bDigital = false;
@@ -837,9 +837,9 @@ namespace ZigBeeOp.ZigBee
                 ZigBeeAddress addr = new ZigBeeAddress();
                 Array.Copy(data, 1, addr.Addr64Bits, 0, 8);
                 sb.AppendLine(String.Format("Address: {0}", addr.Get64BitsAddressShowString()));
-                sb.AppendLine(String.Format("RSSI(0dBm) 0x{0:X2}", (byte)data[9]));
-                sb.AppendLine(String.Format("Options: 0x{0:X2}", (byte)data[10]));
-                sb.AppendLine(String.Format("Total Number of Samples: 0x{0:X2}", (byte)data[11]));
+                sb.AppendLine(String.Format("RSSI(0dBm) 0x{0:X2}", data[9]));
+                sb.AppendLine(String.Format("Options: 0x{0:X2}", data[10]));
+                sb.AppendLine(String.Format("Total Number of Samples: 0x{0:X2}", data[11]));
 
                 sb.AppendLine(String.Format("Channel Indicator: "));
                 bool bDigital = false;
@@ -938,14 +938,14 @@ namespace ZigBeeOp.ZigBee
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("Remote AT Command");
-            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", (byte)data[1]));
+            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", data[1]));
             ZigBeeAddress addr = new ZigBeeAddress();
             Array.Copy(data, 2, addr.Addr64Bits, 0, 8);
             Array.Copy(data, 10, addr.Addr16Bits, 0, 2);
             sb.AppendLine(String.Format("64Bits Destination Address: {0}", addr.Get64BitsAddressShowString()));
             sb.AppendLine(String.Format("16Bits Destination Network Address: {0}", addr.Get16BitsAddressShowString()));
-            sb.AppendLine(String.Format(" Command Options: 0x{0:X2}", (byte)data[12]));
-            sb.AppendLine(String.Format("Command: {0}{1}", (char)Convert.ToChar(data[13]), (char)Convert.ToChar(data[14])));
+            sb.AppendLine(String.Format(" Command Options: 0x{0:X2}", data[12]));
+            sb.AppendLine(String.Format("Command: {0}{1}", Convert.ToChar(data[13]), Convert.ToChar(data[14])));
             CommonData cmData = new CommonData();
             cmData.Content = new byte[data.Length - 15];
             Array.Copy(data, 15, cmData.Content, 0, data.Length - 15);
@@ -973,13 +973,13 @@ namespace ZigBeeOp.ZigBee
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("Remote AT Command Response");
-            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", (byte)data[1]));
+            sb.AppendLine(String.Format("Frame ID: 0x{0:X2}", data[1]));
             ZigBeeAddress addr = new ZigBeeAddress();
             Array.Copy(data, 2, addr.Addr64Bits, 0, 8);
             Array.Copy(data, 10, addr.Addr16Bits, 0, 2);
             sb.AppendLine(String.Format("64Bits Remote Module Address: {0}", addr.Get64BitsAddressShowString()));
             sb.AppendLine(String.Format("16Bits Remote Module Network Address: {0}", addr.Get16BitsAddressShowString()));
-            sb.AppendLine(String.Format("Command: {0}{1}", (char)Convert.ToChar(data[12]), (char)Convert.ToChar(data[13])));
+            sb.AppendLine(String.Format("Command: {0}{1}", Convert.ToChar(data[12]), Convert.ToChar(data[13])));
             string strStatus = "Unknown";
             switch (data[14])
             {
@@ -996,7 +996,7 @@ namespace ZigBeeOp.ZigBee
                     strStatus = "Invalid Parameter";
                     break;
             }
-            sb.AppendLine(String.Format(" Status: 0x{0:X2} = {1}", (byte)data[14], strStatus));
+            sb.AppendLine(String.Format(" Status: 0x{0:X2} = {1}", data[14], strStatus));
             CommonData cmData = new CommonData();
             cmData.Content = new byte[data.Length - 15];
             Array.Copy(data, 15, cmData.Content, 0, data.Length - 15);

@@ -46,7 +46,7 @@ namespace ZigBeeOp.ZigBee
             string[] status = { "0 = OK", "1 = ERROR","2 = Invalid Command","3 = Invalid Parameter","4 = No Response"};
             // Only status values 0 to 4 have text. Any higher byte indexes past the array and
             // throws, and Parameters must have been set by Init first.
-            sb.AppendLine(String.Format("Status: {0}",status[(int)Status]));
+            sb.AppendLine(String.Format("Status: {0}",status[Status]));
             CommonData cd = new CommonData();
             cd.Content = new byte[Parameters.Length];
             System.Array.Copy(this.Parameters, 0, cd.Content, 0, this.Parameters.Length);
