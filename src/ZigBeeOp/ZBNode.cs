@@ -15,7 +15,7 @@ namespace ZigBeeOp
         {
             // Default box at (10,10); the other constructor moves it so its centre is at the given
             // point.
-            this.Rectangle = new Rectangle(10, 10, 80, 80);
+            this.Rectangle = new Rectangle(10, 10, Width, Height);
         }
 
         public ZBNode(Point lkPoint)

@@ -100,9 +100,9 @@ namespace ZigBeeOp
         private void txtIP1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             this.isNonNumberEntered = false;
-            if ((int)e.KeyCode < 48 || (int)e.KeyCode > 57)
+            if (e.KeyCode < Keys.D0 || e.KeyCode > Keys.D9)
             {
-                if ((int)e.KeyCode < 96 || (int)e.KeyCode > 105)
+                if (e.KeyCode < Keys.NumPad0 || e.KeyCode > Keys.NumPad9)
                 {
                     if (e.KeyCode != System.Windows.Forms.Keys.Back) this.isNonNumberEntered = true;
                 }

@@ -966,9 +966,7 @@ namespace ZigBeeOp.ZigBee
         {
             string strInfo = string.Empty;
 
-            // The type is compared with a literal value here, not with emFrameType, so it has to
-            // be kept in step with the case in GetFrameDetail by hand.
-            if (data[0] != 0x97)
+            if (data[0] != (byte)emFrameType.RemoteATCommandResponse)
                 return strInfo;
 
             StringBuilder sb = new StringBuilder();
@@ -1012,7 +1010,7 @@ namespace ZigBeeOp.ZigBee
         {
             string strInfo = string.Empty;
 
-            if (data[0] != 0x8B)
+            if (data[0] != (byte)emFrameType.TransmitStatus8B)
                 return strInfo;
 
             StringBuilder sb = new StringBuilder();
@@ -1077,7 +1075,7 @@ namespace ZigBeeOp.ZigBee
         {
             string strInfo = string.Empty;
 
-            if (data[0] != 0x92)
+            if (data[0] != (byte)emFrameType.IoDataSampleRxIndicator)
                 return strInfo;
 
             StringBuilder sb = new StringBuilder();
@@ -1151,7 +1149,7 @@ namespace ZigBeeOp.ZigBee
         {
             string strInfo = string.Empty;
 
-            if (data[0] != 0x94)
+            if (data[0] != (byte)emFrameType.XbeeSensorReadIndicator)
                 return strInfo;
 
             StringBuilder sb = new StringBuilder();
@@ -1213,7 +1211,7 @@ namespace ZigBeeOp.ZigBee
         {
             string strInfo = string.Empty;
 
-            if (data[0] != 0x95)
+            if (data[0] != (byte)emFrameType.NodeIdentificationIndicator)
                 return strInfo;
 
             StringBuilder sb = new StringBuilder();

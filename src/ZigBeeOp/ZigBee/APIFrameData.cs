@@ -44,7 +44,7 @@ namespace ZigBeeOp.ZigBee
 
         public override byte ApiId
         {
-            get { return 0x08; }
+            get { return ApiID.ID_ATCommand; }
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace ZigBeeOp.ZigBee
     {
         public override byte ApiId
         {
-            get { return 0x09; }
+            get { return ApiID.ID_ATCommandQueueParameterValue; }
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace ZigBeeOp.ZigBee
 
         public override byte ApiId
         {
-            get { return 0x17; }
+            get { return ApiID.ID_RemoteATCommand; }
         }
 
         public RemoteATCommand(string cmd, byte frameId, ZigBeeAddress addr, byte options, string para)

@@ -23,7 +23,7 @@ namespace ZigBeeOp.ZigBee
         { 
             // 0x88 is the frame type this class accepts as an AT command response; any other
             // leading byte is rejected before fields are read. Fewer than five bytes throws.
-            if(data[0] != 0x88)
+            if(data[0] != ApiID.ID_ATCommandResponse)
             {
                 return false;
             }

@@ -92,8 +92,8 @@ namespace ZigBeeOp.ZigBee
         public ZigBeeAddress Clone()
         {
             ZigBeeAddress DeepCopy = new ZigBeeAddress();
-            Array.Copy(this.Addr64Bits, DeepCopy.Addr64Bits, 8);
-            Array.Copy(this.Addr16Bits, DeepCopy.Addr16Bits, 2);
+            Array.Copy(this.Addr64Bits, DeepCopy.Addr64Bits, LengthOfAddr64Bits);
+            Array.Copy(this.Addr16Bits, DeepCopy.Addr16Bits, LengthOfAddr16Bits);
             return DeepCopy;
         }
     }

@@ -9,10 +9,10 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 {
     public partial class ctlZigbeeApiQuickSend : ctlQuickSend
     {
-        private const byte ApiIdATCommand = 0x08;
-        private const byte ApiIdATCommandQueueParameterValue = 0x09;
-        private const byte ApiIdTransmitRequest64BitsAddr = 0x00;
-        private const byte ApiIdTransmitRequest16BitsAddr = 0x01;
+        private const byte ApiIdATCommand = ApiID.ID_ATCommand;
+        private const byte ApiIdATCommandQueueParameterValue = ApiID.ID_ATCommandQueueParameterValue;
+        private const byte ApiIdTransmitRequest64BitsAddr = ApiID.ID_TXRequest64BitsAddr;
+        private const byte ApiIdTransmitRequest16BitsAddr = ApiID.ID_TXRequest16BitsAddr;
 
         protected CommonData mPara = new CommonData();
         private static int SendDataCount = 0;
@@ -42,7 +42,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                 Data= mConfig.InstanceData; 
             }
 
-            cmboType.SelectedIndex = 0;
+            cmboType.SelectedIndex = (int)emApiFrameType.ATCommand;
 
             if (mConfig != null)
             {
@@ -50,7 +50,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                 numRate.Value = mConfig.Options.QuickSendRepeatRate;
             }
 
-            cmboShowFormat.SelectedIndex = 1;
+            cmboShowFormat.SelectedIndex = (int)emViewFormat.Hex;
 
             ctlZigBeeAddress1.Config = mConfig;
         }
@@ -132,7 +132,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 
             // Setting the index raises cboType_SelectedIndexChanged, which already switches mode;
             // the explicit call keeps the layout right when the index was already 0.
-            cmboType.SelectedIndex = 0;
+            cmboType.SelectedIndex = (int)emApiFrameType.ATCommand;
             SwitchToATCommandMode();
             
             numFrameID.Value = data[1];
@@ -183,7 +183,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                 return;
             }
 
-            cmboType.SelectedIndex = 1;
+            cmboType.SelectedIndex = (int)emApiFrameType.ATCommandQueueParameterValue;
             SwitchToATCommandMode();
             numFrameID.Value = data[1];
 
@@ -213,11 +213,10 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                 return;
             }
 
-            cmboType.SelectedIndex = 2;
+            cmboType.SelectedIndex = (int)emApiFrameType.TransmitRequest64BitsAddr;
             SwitchToTransmitMode();
-            // Index 1 is HEX in the format list, matching the hex string written into txtPara
-            // below.
-            cmboShowFormat.SelectedIndex = 1;
+            // HEX in the format list, matching the hex string written into txtPara below.
+            cmboShowFormat.SelectedIndex = (int)emViewFormat.Hex;
 
             numFrameID.Value = data[1];
 
@@ -256,9 +255,9 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                 return;
             }
 
-            cmboType.SelectedIndex = 3;
+            cmboType.SelectedIndex = (int)emApiFrameType.TransmitRequest16BitsAddr;
             SwitchToTransmitMode();
-            cmboShowFormat.SelectedIndex = 1;
+            cmboShowFormat.SelectedIndex = (int)emViewFormat.Hex;
 
             numFrameID.Value = data[1];
 
@@ -490,7 +489,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 
             if (!result.IsValid)
             {
-                MessageBox.Show("Wrong input data, please correct the selected text.");
+                MessageBox.Show(ConstDef.WrongInputMessage);
                 txtPara.Select(result.StartPosition, result.Length);
                 txtPara.Focus();
             }
