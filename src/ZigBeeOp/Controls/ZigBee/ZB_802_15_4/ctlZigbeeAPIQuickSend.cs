@@ -9,11 +9,6 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 {
     public partial class ctlZigbeeApiQuickSend : ctlQuickSend
     {
-        private const byte ApiIdATCommand = ApiID.ID_ATCommand;
-        private const byte ApiIdATCommandQueueParameterValue = ApiID.ID_ATCommandQueueParameterValue;
-        private const byte ApiIdTransmitRequest64BitsAddr = ApiID.ID_TXRequest64BitsAddr;
-        private const byte ApiIdTransmitRequest16BitsAddr = ApiID.ID_TXRequest16BitsAddr;
-
         protected CommonData mPara = new CommonData();
         private static int SendDataCount = 0;
 
@@ -107,16 +102,16 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
                 // loaded back.
                 switch (frame_data[0])
                 {
-                    case ApiIdATCommand:
+                    case ApiID.ID_ATCommand:
                         SetATCommandData(frame_data);
                         break;
-                    case ApiIdATCommandQueueParameterValue:
+                    case ApiID.ID_ATCommandQueueParameterValue:
                         SetATCommandQueryParameterValueData(frame_data);
                         break;
-                    case ApiIdTransmitRequest64BitsAddr:
+                    case ApiID.ID_TXRequest64BitsAddr:
                         SetTX64BitsAddrData(frame_data);
                         break;
-                    case ApiIdTransmitRequest16BitsAddr:
+                    case ApiID.ID_TXRequest16BitsAddr:
                         SetTX16BitsAddrData(frame_data);
                         break;
                 }
@@ -125,7 +120,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 
         private void SetATCommandData(byte[] data)
         {
-            if (data[0] != ApiIdATCommand)
+            if (data[0] != ApiID.ID_ATCommand)
             {
                 return;
             }
@@ -178,7 +173,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 
         private void SetATCommandQueryParameterValueData(byte[] data)
         {
-            if (data[0] != ApiIdATCommandQueueParameterValue)
+            if (data[0] != ApiID.ID_ATCommandQueueParameterValue)
             {
                 return;
             }
@@ -208,7 +203,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 
         private void SetTX64BitsAddrData(byte[] data)
         {
-            if (data[0] != ApiIdTransmitRequest64BitsAddr)
+            if (data[0] != ApiID.ID_TXRequest64BitsAddr)
             {
                 return;
             }
@@ -250,7 +245,7 @@ namespace ZigBeeOp.Controls.ZigBee.ZB_802_15_4
 
         private void SetTX16BitsAddrData(byte[] data)
         {
-            if (data[0] != ApiIdTransmitRequest16BitsAddr)
+            if (data[0] != ApiID.ID_TXRequest16BitsAddr)
             {
                 return;
             }
